@@ -1,0 +1,8 @@
+namespace ConfigUtility
+{
+    public enum BannerPosition
+    {
+        Top = 1,
+        Bottom = 2
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Destroyobj : MonoBehaviour {
+	public float time;
+	// Use this for initialization
+	void Start () {
+		GameObject.Destroy (gameObject,time);
+	}
+}

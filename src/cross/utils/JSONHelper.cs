@@ -1,0 +1,37 @@
+using UnityEngine;
+
+namespace cross.utils
+{
+    public static class JSONHelper
+    {
+        public static T[] FromJson<T>(string json, bool jsonStrNeedWrapper = false)
+        {
+            if (jsonStrNeedWrapper)
+            {
+                json = "{\"Items\":" + json + "}";
+            }
+            Wrapper<T> wrapper = JsonUtility.FromJson<Wrapper<T>>(json);
+            return wrapper.Items;
+        }
+
+        public static string ToJson<T>(T[] array)
+        {
+            Wrapper<T> wrapper = new Wrapper<T>();
+            wrapper.Items = array;
+            return JsonUtility.ToJson(wrapper);
+        }
+
+        public static string ToJson<T>(T[] array, bool prettyPrint)
+        {
+            Wrapper<T> wrapper = new Wrapper<T>();
+            wrapper.Items = array;
+            return JsonUtility.ToJson(wrapper, prettyPrint);
+        }
+
+        [System.Serializable]
+        private class Wrapper<T>
+        {
+            public T[] Items;
+        }
+    }
+}

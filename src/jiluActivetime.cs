@@ -1,0 +1,71 @@
+using UnityEngine;
+using System.Collections;
+
+public class jiluActivetime : MonoBehaviour {
+
+	
+
+	public static int totaltime=0;
+
+
+
+	void Start()
+	{
+
+		totaltime = PlayerPrefs.GetInt ("activetime");
+
+		if (ShareClass.languageNow == 0) 
+		{
+			
+			StartCoroutine(timerun());
+			
+		}
+
+
+	}
+
+
+	IEnumerator timerun()
+	{
+		while (true) {
+
+			yield return new WaitForSeconds(1);
+
+			totaltime++;
+
+
+		}
+		
+		
+		
+	}
+
+
+
+	void OnDestroy()
+	{
+		
+		
+		PlayerPrefs.SetInt ("activetime", totaltime);
+
+	}
+
+
+
+	void OnApplicationPause(bool isPause)
+	{
+
+		if (isPause) {
+			
+			
+			
+			PlayerPrefs.SetInt ("activetime", totaltime);
+			
+		}
+
+		
+
+
+	}
+	
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+public class reportBuy : MonoBehaviour {
+	public string str;
+	public void button()
+	{
+
+
+	}
+
+
+
+}

@@ -1,0 +1,61 @@
+using UnityEngine;
+using System.Collections.Generic;
+public class valueKeyarry : MonoBehaviour {
+    public Transform valuePanl;//隐藏的值传填
+    public Transform keyPanl;//隐藏的K传填
+    public Transform Keybtn;
+    public Transform Valuebtn;
+    public static valueKeyarry single;
+    private List<KeyParent> keylist = new List<KeyParent>();
+    private List<ValueParent> Valuelist = new List<ValueParent>();
+    void Awake() {
+        single = this;
+    }
+    public ValueParent Getvbtn() {
+        ValueParent value;
+        if (Valuelist.Count == 0) {
+            Transform obj = Instantiate(Valuebtn) as Transform;
+            obj.SetParent(valuePanl);
+            obj.localScale = Vector2.one;
+            obj.localPosition = new Vector3(0, 0, -10f);
+            value = obj.GetComponent<ValueParent>();
+        } else {
+            value = Valuelist[0];
+            value.gameObject.SetActive(true);
+            Valuelist.RemoveAt(0);
+            value.Init();
+        }
+        return value;
+    }
+    public KeyParent Getkbtn() {
+        KeyParent key;
+        if (keylist.Count == 0) {
+            Transform obj = Instantiate(Keybtn) as Transform;
+            obj.SetParent(keyPanl);
+            obj.localScale = Vector2.one;
+            obj.localPosition = Vector3.zero;
+            key = obj.GetComponent<KeyParent>();
+        } else {
+            key = keylist[0];
+            key.keySetForbuy(false);
+            keylist.RemoveAt(0);
+        }
+        return key;
+    }
+    //工具之间舍回池子中
+    public void clearK(KeyParent k) {
+        k.hasvalue = false;
+        k.gameObject.SetActive(false);
+        k.transform.localEulerAngles = Vector3.zero;
+        keylist.Add(k);
+    }
+    public void clearV(ValueParent v) {
+        if (Valuelist.Contains(v))
+            return;
+        v.gameObject.SetActive(false);
+        v.xingpanl.SetActive(false);
+        v.setValue(string.Empty, 0);
+        Valuelist.Add(v);
+    }
+
+}
