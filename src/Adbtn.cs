@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine.UI;
 using UnityEngine;
 using AdsManager;
-using PlaySound;
+using static PlaySound;
 using Language;
 
 public class Adbtn : MonoBehaviour {
@@ -72,6 +72,9 @@ public class Adbtn : MonoBehaviour {
     }
 
     IEnumerator FreeActor() {
+        if (PlayerPrefs.HasKey("Freetime")) {
+            jilitime = Mathf.Max(0, (int)(System.Convert.ToDateTime(PlayerPrefs.GetString("Freetime")) - System.DateTime.Now).TotalSeconds);
+        }
         if (jilitime != 0) {
             adzt = false;
             timetext.gameObject.SetActive(true);

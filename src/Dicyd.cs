@@ -35,7 +35,7 @@ public class Dicyd : tanchuang
 	{
 		if (ShareClass.languageNow == 0 && dicing)
 		{
-			CreatPrefabsForName("Dicyd", 0f, isload: false);
+			CreatPrefabsForName("Dicyd", 0f, false);
 		};
 	}
 

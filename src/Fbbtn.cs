@@ -1,5 +1,5 @@
 using UnityEngine;
-using PlaySound;
+using static PlaySound;
 using DG.Tweening;
 using UnityEngine.SceneManagement;
 using AdsManager;

@@ -95,7 +95,7 @@ public class gameCtroP : GameScene
         }
     }
 
-    int usehint = 0;
+    protected int usehint = 0;
     bool indiaTest;
 
     public override void nextbtn()
@@ -114,7 +114,6 @@ public class gameCtroP : GameScene
         success(true);
         ++ShareClass.guan;
         sucClear();
-        LevelManager.AddLatestLevel();
     }
 
     protected override void initkeySyNum()
@@ -249,11 +248,11 @@ public class gameCtroP : GameScene
     void CiJieshi(ValueParent vp)
     {
         int word = vp.RandomGetBelongWord();
-        if (ishaveNowPopup())
+        if (tanchuang.ishaveNowPopup())
         {
-            if(tcName=="Dicyd")
+            if(tanchuang.tcName=="Dicyd")
             {
-                nowPopup.tyback();
+                tanchuang.nowPopup.tyback();
                 DictionaryBuy.Open(vstr[word]);
             }
             return;

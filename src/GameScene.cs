@@ -524,7 +524,7 @@ public class GameScene : MonoBehaviour
 	{
 	}
 
-	public void Pausebtn ()
+	public virtual void Pausebtn ()
 	{
         PlaySound.Psound.playsound (PlaySound.SoundEnum.SoundClick);
 		tanchuang.CreatPrefabsForName ("Pause", 0f, true);

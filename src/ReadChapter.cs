@@ -15,6 +15,20 @@ public class ReadChapter : MonoBehaviour
         packname.Clear();
         pagename.Clear();
 
+        // one line per page: "page name:pack name,pack name,..."
+        int n = ShareClass.languageNow < Langue.Length ? ShareClass.languageNow : 0;
+        TextAsset chapter = Resources.Load<TextAsset>(Langue[n]);
+        if (chapter != null)
+        {
+            string[] lines = chapter.text.Split(new char[] { '\r', '\n' }, System.StringSplitOptions.RemoveEmptyEntries);
+            foreach (string line in lines)
+            {
+                string[] page = line.Split(':');
+                pagename.Add(page[0]);
+                packname.AddRange(page[1].Split(','));
+            }
+        }
+
         GuanWordMaxL();
 
 
@@ -26,7 +40,7 @@ public class ReadChapter : MonoBehaviour
     // <summary>
     /// 计算卡包模块的数值
     /// </summary>
-    public static System.Array packValue(int n)
+    public static int[] packValue(int n)
     {
         int[] packvalue = new int[2];
         if (n < 2)
@@ -64,6 +78,14 @@ public class ReadChapter : MonoBehaviour
         {
             int[] listNum = (int[])packValue(i);
             int temp = 0;
+            for (int j = listNum[0]; j < listNum[0] + listNum[1]; ++j)
+            {
+                cross.model.CombinedLevelBean level = cross.model.LevelManager.GetLevelProvider().GetLevel(j);
+                if (level != null && level.levelBean.words.Length > temp)
+                {
+                    temp = level.levelBean.words.Length;
+                }
+            }
 
 			ShareClass.Maxletter.Add( temp);
         }

@@ -108,12 +108,12 @@ public class ShareClass
 		}
 	}
 
-	public static void zhepanlset(bool flag)
+	public static void zhepanlset(bool ison)
 	{
-		zhepanl.SetActive(flag);
+		zhepanl.SetActive(ison);
 		if (zhepanlEvent != null)
 		{
-			zhepanlEvent(flag);
+			zhepanlEvent(ison);
 		}
 	}
 

@@ -3,7 +3,7 @@ using DG.Tweening;
 using UnityEngine.UI;
 using System.Collections;
 using UnityEngine;
-using PlaySound;
+using static PlaySound;
 
 public class Spesale : tanchuang {
 

@@ -17,6 +17,7 @@ public class Splash : MonoBehaviour
     private AsyncOperation async;
     public Sprite[] logosprites;
     public GameObject titleobj;
+    public string configUrl = "http://203.0.113.10/word.json";
     void Awake()
     {
         ShareClass.languageNow = ShareClass.languageidx();
@@ -56,7 +57,7 @@ public class Splash : MonoBehaviour
 
 	private IEnumerator UpdateApp()
 	{
-		WWW www = new WWW ("http://203.0.113.10/word.json");
+		WWW www = new WWW (configUrl);
 		yield return MonoBeahaviorUtil.DoHttpRequest (this, www, delegate (bool success) {
 			string configJsonText = string.Empty;
 			if (success) {

@@ -1,7 +1,7 @@
 using DG.Tweening;
 using UnityEngine.UI;
 using UnityEngine;
-using PlaySound;
+using static PlaySound;
 
 
 public class Theme_LuckDay : LuckDay {

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 using Language;
-using PlaySound;
+using static PlaySound;
 using CanvasArea;
 using GridGenerator;
 using Tiles;

@@ -40,6 +40,7 @@ public class UnityInAppsIntegration : MonoBehaviour, IStoreListener
     private int[] Appcoinarr = new int[] { 250, 750, 1375, 3000, 6500, 18750, 40000, 75000, 500, 1000, 1500, 2750, 5750, 12500, 35000, 1100, 1250, 750 };
 
     private static string[] kProductIDConsumableArray = new string[18];
+    public string serverUrl = "http://203.0.113.10/IAP.php";
 
     private void Start()
     {
@@ -176,7 +177,7 @@ public class UnityInAppsIntegration : MonoBehaviour, IStoreListener
     {
         if ( ShareClass.TestMode)
         {
-            StartCoroutine(IGetData(productId, "http://203.0.113.10/IAP.php?inapp_purchase_data=&inapp_data_signature="));
+            StartCoroutine(IGetData(productId, serverUrl + "?inapp_purchase_data=&inapp_data_signature="));
             return;
         }
 
@@ -191,7 +192,7 @@ public class UnityInAppsIntegration : MonoBehaviour, IStoreListener
         string convert_inappdata_to_base64 = System.Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(in_app_purchase_data));
         string convert2 = System.Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(inapp_data_signature));
 
-        string queryString = string.Format("http://203.0.113.10/IAP.php?inapp_purchase_data={0}&inapp_data_signature={1}", Uri.EscapeDataString(convert_inappdata_to_base64), Uri.EscapeDataString(convert2));
+        string queryString = string.Format(serverUrl + "?inapp_purchase_data={0}&inapp_data_signature={1}", Uri.EscapeDataString(convert_inappdata_to_base64), Uri.EscapeDataString(convert2));
         StartCoroutine(IGetData(productId, queryString));
     }
     private IEnumerator IGetData(string productId, string queryString)

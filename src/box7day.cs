@@ -1,7 +1,7 @@
 using UnityEngine;
 using System;
 using DG.Tweening;
-using PlaySound;
+using static PlaySound;
 using UnityEngine.UI;
 using Language;
 

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
 using Language;
-using PlaySound;
+using static PlaySound;
 
 public class jilitishi : tanchuang
 {

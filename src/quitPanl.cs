@@ -1,5 +1,5 @@
 using UnityEngine;
-using PlaySound;
+using static PlaySound;
 using DG.Tweening;
 
 public class quitPanl : tanchuang

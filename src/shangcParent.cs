@@ -91,14 +91,14 @@ public class shangcParent : tanchuang {
 
     }
 
-    public static void shangcbtn(bool flag)
+    public static void shangcbtn(bool isTimeOut)
     {
         if (ShareClass.Radtype==3) {
             ShareClass.Radtype = 2;
         } else {
             ShareClass.Radtype = 0;
         }
-        if (flag) {
+        if (isTimeOut) {
             if (Input.touchCount > 1)
             {
                 return;

@@ -83,6 +83,10 @@ public class tanchuang : MonoBehaviour
         tran.localScale = Vector3.zero;
         tran.DOScale(1, 0.3f).SetEase(Ease.OutBack).SetDelay(delay);
     }
+    protected void backAction()
+    {
+        backAction(transform);
+    }
     protected void backAction(Transform tran, float delay = 0)
     {
         tran.DOScale(0, 0.3f).OnComplete(callback).SetDelay(delay);

@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using PlaySound;
+using static PlaySound;
 
 public class theme_Pause : PauseParent {
     public Image soundIm;

@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using PlaySound;
+using static PlaySound;
 
 public class theme_Setting : setsecendP {
     public Image soundIm;

@@ -6,7 +6,7 @@ using DG.Tweening;
 using Language;
 using CanvasArea;
 using GridGenerator;
-using PlaySound;
+using static PlaySound;
 using Tool;
 
 public class theme_help : helpParent {

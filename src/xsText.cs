@@ -12,7 +12,7 @@ public class xsText : xsTextP {
 		
 		rect.gameObject.SetActive (true);
 		str = string.Empty;
-		foreach (keyBtn key in keys) {
+		foreach (keyBtn key in KeyParent.keys) {
 			str+= key.tvalue;
 		}
 		text.text = str;

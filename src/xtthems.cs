@@ -13,7 +13,7 @@ public class xtthems : xsTextP {
     public override void gengxingtext() {
         rect.gameObject.SetActive(value: true);
         this.str = string.Empty;
-        KeyParent[] array = KeyParent.keys;
+        KeyParent[] array = KeyParent.keys.ToArray();
         for (int i = 0; i < array.Length; i++) {
             str += array[i].tvalue;
         }

@@ -25,14 +25,16 @@ namespace cross.model
         private static readonly string KEY_LATEST_LEVEL_AZ = "cross_model_manager_LevelManager_LatestLevel_az";
         
         static LevelProvider levelProvider;
+        static int levelProviderLanguage = -1;
         static BonusWordProvider bonusWordProvider;
         static WordMeaningProvider wordMeaningProvider;
 
         public static LevelProvider GetLevelProvider()
         {
-            if (levelProvider == null)
+            if (levelProvider == null || levelProviderLanguage != ShareClass.languageNow)
             {
                 levelProvider = new LevelProvider();
+                levelProviderLanguage = ShareClass.languageNow;
             }
 
             return levelProvider;
