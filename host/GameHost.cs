@@ -39,6 +39,7 @@ public class GameHost
             StaticState.Reset();
             EngineHost.Reset();
             Application.persistentDataPath = dataDir;
+            StaticState.FollowDataPath();
             EngineHost.Log = log ?? TextWriter.Null;
             Scenes.ConfigUrl = url + "/word.json";
             Scenes.IapUrl = url + "/IAP.php";
@@ -340,10 +341,12 @@ public class GameHost
 static class StaticState
 {
     static List<KeyValuePair<FieldInfo, object>> initial;
+    static string dataPath;     // persistentDataPath when the initial values were read
 
     public static void Reset()
     {
         if (initial == null) {
+            dataPath = Application.persistentDataPath;
             initial = new List<KeyValuePair<FieldInfo, object>>();
             foreach (Type t in typeof(ShareClass).Assembly.GetTypes()) {
                 if (t.ContainsGenericParameters || t.Name.Contains("<")) continue;
@@ -363,6 +366,15 @@ static class StaticState
                 d.Clear();
                 foreach (DictionaryEntry e in (IDictionary)kv.Value) d.Add(e.Key, e.Value);
             } else kv.Key.SetValue(null, Copy(kv.Value));
+        }
+    }
+
+    // A path the game read once under persistentDataPath (DailySave's calendar file) follows the new data folder.
+    public static void FollowDataPath()
+    {
+        foreach (KeyValuePair<FieldInfo, object> kv in initial) {
+            string s = kv.Value as string;
+            if (s != null && s.StartsWith(dataPath)) kv.Key.SetValue(null, Application.persistentDataPath + s.Substring(dataPath.Length));
         }
     }
 

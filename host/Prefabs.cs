@@ -189,7 +189,11 @@ public static class Prefabs
             for (int i = 0; i < 4; i++) pp.pagel[i] = Get<pagelevel>(Obj("pack" + i, t, typeof(pagelevel), typeof(CanvasGroup)));
             return t;
         case "guanlevel": return T(name, typeof(Guanlevel), typeof(Button));
-        case "dayItem": return T(name, typeof(dayItem));
+        case "dayItem":
+            t = T(name, typeof(dayItem));
+            Get<dayItem>(t).xingpanl = Obj("xingpanl", t);
+            Get<dayItem>(t).xingpanl.SetActive(false);     // a day shows stars only once it has some
+            return t;
         }
         throw new ArgumentException("no scene prefab " + name);
     }

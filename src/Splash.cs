@@ -20,7 +20,7 @@ public class Splash : MonoBehaviour
     public string configUrl = "http://203.0.113.10/word.json";
     void Awake()
     {
-        ShareClass.languageNow = ShareClass.languageidx();
+        ShareClass.languageNow = PlayerPrefs.GetInt(ShareClass.LANGUAGE, ShareClass.languageidx());
         ShareClass.launchTime = DateTime.Now;
 
 		titleobj.GetComponent<Image>().sprite = logosprites[ShareClass.languageNow];
@@ -37,7 +37,7 @@ public class Splash : MonoBehaviour
         GameData.Start();
         StartCoroutine(Init());
         ShareClass.Theme = PlayerPrefs.GetInt(ShareClass.THEMETYPE);
-        var name = "Start2";
+        var name = ShareClass.Theme == 0 ? "Start" : "Start2";
         Daily.isdadly();
         async = SceneManager.LoadSceneAsync(name);
         async.allowSceneActivation = false;
