@@ -86,6 +86,7 @@ public class Freepanl : tanchuang
             return false;
         ShareClass.zhepanlset(true);
         chuangj(2);
+        PlayerPrefs.SetInt(ShareClass.REMOVEADSPOPTIMES, PlayerPrefs.GetInt(ShareClass.REMOVEADSPOPTIMES) + 1);
         return true;
     }
     public void buyads()

@@ -154,6 +154,16 @@ public class RewardTests
     }
 
     [Fact]
+    public void RemoveAdsOfferStopsAfterItsConfiguredPopupTimes()
+    {
+        GameHost h = Boot(11, () => PlayerPrefs.SetInt("removePopTimes", 3));
+        Assert.Contains("Remove Ads", h.Run("call Theme_start.play") + h.Run("look"));
+        Assert.Equal(4, PlayerPrefs.GetInt("removePopTimes"));
+        h = Boot(11, () => PlayerPrefs.SetInt("removePopTimes", 4));
+        Assert.DoesNotContain("Remove Ads", h.Run("call Theme_start.play") + h.Run("look"));
+    }
+
+    [Fact]
     public void DailyBoxPaysOnceADayKeepsTheStreakAndAMissedDayResetsIt()
     {
         GameHost h = Boot(0, () => PlayerPrefs.DeleteKey("date"));
