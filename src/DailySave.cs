@@ -118,6 +118,7 @@ public class DailySave {
 	{
 
 		readjson ();
+		CoinMonth.Clear();
 		
 		int YearNum = DateTime.Now.Year;
 		int MonthNum = DateTime.Now.Month;
