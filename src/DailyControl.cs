@@ -4,7 +4,9 @@
  * (CalendarPanl) and the month's star bonus (DailyReward). movebtn steps to the month before (-1)
  * or after (1); DailySave.MoveMonth jumps straight to a month with an uncollected bonus, and
  * coinset marks the arrow that leads to one. play hides the calendar and starts today's puzzle in
- * the scene's themed game screen (DailyGame) on the level the date picks.
+ * the scene's themed game screen (DailyGame) on the level the date picks. The level screen's saved
+ * progress (FINISHWORD) and bonus words (EWKEY) are put aside while today's puzzle plays and are
+ * given back when the calendar starts again.
  */
 using System;
 using cross.model;
@@ -22,6 +24,7 @@ public class DailyControl : MonoBehaviour
     public GameObject leftcoin;
     public GameObject rightcoin;
     public GameObject gameobj;
+    static string[] kept;
 
     void Awake()
     {
@@ -30,6 +33,12 @@ public class DailyControl : MonoBehaviour
 
     void Start()
     {
+        if (kept != null)
+        {
+            giveback(ShareClass.FINISHWORD, kept[0]);
+            giveback(ShareClass.EWKEY, kept[1]);
+            kept = null;
+        }
         DailySave.init();
         DailyReward.CoinGetfun = coinset;
         monthinit();
@@ -74,9 +83,27 @@ public class DailyControl : MonoBehaviour
     public void play()
     {
         PlaySound.Psound.playsound(PlaySound.SoundEnum.SoundPlay);
+        if (kept == null)
+        {
+            kept = new string[] { PlayerPrefs.GetString(ShareClass.FINISHWORD, null), PlayerPrefs.GetString(ShareClass.EWKEY, null) };
+            PlayerPrefs.DeleteKey(ShareClass.FINISHWORD);
+            PlayerPrefs.DeleteKey(ShareClass.EWKEY);
+        }
         ShareClass.guan = DateTime.Now.DayOfYear % LevelManager.GetLevelProvider().GetTotalLevelCount();
         gameobj.SetActive(true);
         gameObject.SetActive(false);
+    }
+
+    void giveback(string key, string value)
+    {
+        if (value == null)
+        {
+            PlayerPrefs.DeleteKey(key);
+        }
+        else
+        {
+            PlayerPrefs.SetString(key, value);
+        }
     }
 
     public void back()

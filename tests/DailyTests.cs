@@ -93,6 +93,22 @@ public class DailyTests
     }
 
     [Fact]
+    public void DailyPuzzle_LeavesTheLevelsSavedProgressAndBonusWords()
+    {
+        GameHost h = Play.Boot(null, true, () => cross.model.LevelManager.SetLatestLevel(3));
+        Run(h, "call Theme_start.play");
+        ClosePopups(h);
+        Run(h, "swipe EAT", "swipe ETA", "call GameSlect.pausebtn", "call theme_Pause.quit");
+        ClosePopups(h);
+        string progress = PlayerPrefs.GetString(ShareClass.FINISHWORD), bonus = PlayerPrefs.GetString(ShareClass.EWKEY);
+        Assert.Equal("ETA", bonus);
+        Run(h, "call Theme_start.daily");
+        PlayToday(h);
+        Assert.Equal(progress, PlayerPrefs.GetString(ShareClass.FINISHWORD));
+        Assert.Equal(bonus, PlayerPrefs.GetString(ShareClass.EWKEY));
+    }
+
+    [Fact]
     public void DailyPuzzle_FromHome_CalendarPlayStoreAndShowStars()
     {
         string dir = Play.NewDataDir();
