@@ -18,19 +18,6 @@ public class DailyTests
         return all;
     }
 
-    static List<T> All<T>(Transform t = null, List<T> found = null) where T : Component
-    {
-        found = found ?? new List<T>();
-        if (t == null) {
-            foreach (GameObject root in EngineHost.RootObjects) All(root.transform, found);
-            return found;
-        }
-        if (!t.gameObject.activeInHierarchy) return found;
-        found.AddRange(t.gameObject.GetComponents<T>());
-        for (int i = 0; i < t.childCount; i++) All(t.GetChild(i), found);
-        return found;
-    }
-
     static void ClosePopups(GameHost h)
     {
         for (int i = 0; i < 5 && tanchuang.ishaveNowPopup(); i++) Run(h, "key escape");
@@ -62,7 +49,7 @@ public class DailyTests
     // The stars the calendar shows on a day of the month on screen.
     static int StarsOn(int day)
     {
-        dayItem d = All<dayItem>().Find(x => x.t.text == day.ToString());
+        dayItem d = Play.Active<dayItem>().Find(x => x.t.text == day.ToString());
         if (!d.xingpanl.activeSelf) return 0;
         int n = 0;
         for (int i = 0; i < 3; i++) if (d.Xingobj[i].activeSelf) n++;
@@ -121,7 +108,7 @@ public class DailyTests
         Assert.Contains("reward/title: " + Months[today.Month - 1].ToUpper() + " BONUS", o);
         Assert.Contains("reward/xtext: 0", o);
         Assert.Contains("jinb0/Text: 0/6", o);
-        Assert.Equal(DateTime.DaysInMonth(today.Year, today.Month), All<dayItem>().Count);
+        Assert.Equal(DateTime.DaysInMonth(today.Year, today.Month), Play.Active<dayItem>().Count);
         Assert.Equal(0, StarsOn(today.Day));
 
         o = PlayToday(h);
@@ -169,14 +156,14 @@ public class DailyTests
         Seed(dir, before, new[] { new[] { 5, 2 }, new[] { 6, 1 } });
         GameHost h = Play.Boot(dir);
         Run(h, "call Theme_start.daily");
-        DailyControl d = All<DailyControl>()[0];
+        DailyControl d = Play.Active<DailyControl>()[0];
         Assert.True(d.leftbtn.activeSelf);
         Assert.False(d.rightbtn.activeSelf);
 
         string o = Run(h, "call DailyControl.movebtn -1", "look");
         Assert.Contains("monthText: " + Months[before.Month - 1], o);
         Assert.Contains("reward/xtext: 3", o);
-        Assert.Equal(DateTime.DaysInMonth(before.Year, before.Month), All<dayItem>().Count);
+        Assert.Equal(DateTime.DaysInMonth(before.Year, before.Month), Play.Active<dayItem>().Count);
         Assert.Equal(2, StarsOn(5));
         Assert.Equal(1, StarsOn(6));
         Assert.False(d.leftbtn.activeSelf);
@@ -259,7 +246,7 @@ public class DailyTests
         Seed(dir, before, new[] { new[] { 1, 3 }, new[] { 2, 3 } }, 0);
         GameHost h = Play.Boot(dir);
         Run(h, "call Theme_start.daily");
-        DailyControl d = All<DailyControl>()[0];
+        DailyControl d = Play.Active<DailyControl>()[0];
         Assert.True(d.leftcoin.activeSelf);
         Assert.False(d.rightcoin.activeSelf);
         int coins = PlayerPrefs.GetInt("Totalcoin");

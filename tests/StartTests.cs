@@ -25,27 +25,6 @@ public class StartTests
         return GameHost.Start(dir, url, null, setup);
     }
 
-    static T Find<T>() where T : Component
-    {
-        foreach (GameObject root in EngineHost.RootObjects) {
-            T t = Find<T>(root.transform);
-            if (t != null) return t;
-        }
-        return null;
-    }
-
-    static T Find<T>(Transform t) where T : Component
-    {
-        if (!t.gameObject.activeInHierarchy) return null;
-        T c = t.GetComponent<T>();
-        if (c != null) return c;
-        for (int i = 0; i < t.childCount; i++) {
-            c = Find<T>(t.GetChild(i));
-            if (c != null) return c;
-        }
-        return null;
-    }
-
     static string Enter(GameHost h)
     {
         h.Run("key escape");                    // the welcome gift (or the day's box) closes
@@ -103,13 +82,13 @@ public class StartTests
         string home = h.Run("look");
         Assert.Contains("Canvas/suye/suyenum: 5", home);
         Assert.Contains("Canvas/sujdText: 3/6", home);
-        Assert.True(Find<StartPlayButton>().button.interactable);
+        Assert.True(Play.Active<StartPlayButton>()[0].button.interactable);
         Assert.Contains("scene: Game2", Enter(h));
         Assert.Contains("Canvas/title: Level6", h.Run("look"));
 
         int total = 0;
         Play.Boot(setup: () => { total = LevelManager.GetLevelProvider().GetTotalLevelCount(); LevelManager.SetLatestLevel(total); });
-        StartPlayButton play = Find<StartPlayButton>();
+        StartPlayButton play = Play.Active<StartPlayButton>()[0];
         Assert.True(total > 30);
         Assert.True(play.comingSoon.activeSelf);
         Assert.False(play.button.interactable);
@@ -203,7 +182,7 @@ public class StartTests
         h.Run("call theme_Setting.sound");
         h.Run("call theme_Setting.guan");
         h.Run("call Theme_start.setbtn");
-        theme_Setting set = Find<theme_Setting>();
+        theme_Setting set = Play.Active<theme_Setting>()[0];
         Assert.Same(set.soundspr[0], set.soundIm.sprite);
         Assert.Equal(0, PlayerPrefs.GetInt("Sound"));
 
@@ -234,7 +213,7 @@ public class StartTests
 
         h.Run("key escape");
         h.Run("call GameSlect.pausebtn");
-        Assert.Same(Find<theme_Pause>().soundspr[0], Find<theme_Pause>().soundIm.sprite);
+        Assert.Same(Play.Active<theme_Pause>()[0].soundspr[0], Play.Active<theme_Pause>()[0].soundIm.sprite);
         h.Run("call theme_Pause.Themebtn");
         h.Run("call ThemesQiehuan.slect 0");
         Assert.Contains("scene: Game", h.Run("call ThemesQiehuan.Theme_guan"));
