@@ -1,13 +1,10 @@
-using System;
 using UnityEngine;
 
 public class Discount : tanchuang {
 	public static event DelSendMsg backevent;
 
 	public static void Isopen(){
-		if (PlayerPrefs.GetInt (ShareClass.DISCOUNTTYPE4_6) == 1 && !PlayerPrefs.HasKey (ShareClass.DISCOUNTHINTTIME)
-			&& DateTime.Now < NewCelue.single.DiscountStoptime ()) {
-			PlayerPrefs.SetString (ShareClass.DISCOUNTHINTTIME, DateTime.Now.ToString ("yyyy-MM-dd HH:mm:ss"));
+		if (lucktime.begin ()) {
 			CreatPrefabsForName ("Discount", 0, true);
 		} else if (backevent != null) {
 			backevent ();

@@ -25,19 +25,28 @@ public class lucktime : MonoBehaviour
 
     bool isrun()
     {
-        if (!PlayerPrefs.HasKey("discounthinttime4_4")) {
+        if (!PlayerPrefs.HasKey(ShareClass.DISCOUNTHINTTIME)) {
             return false;
         }
-        stoptime = Convert.ToDateTime(PlayerPrefs.GetString("discounthinttime4_4")).AddMinutes(minute);
+        stoptime = Convert.ToDateTime(PlayerPrefs.GetString(ShareClass.DISCOUNTHINTTIME)).AddMinutes(minute);
         return DateTime.Now < stoptime;
+    }
+
+    // Starts the discount once, for the test group, before NewCelue.DiscountStoptime: true when it starts now.
+    public static bool begin()
+    {
+        if (PlayerPrefs.GetInt(ShareClass.DISCOUNTTYPE4_6) != 1 || PlayerPrefs.HasKey(ShareClass.DISCOUNTHINTTIME) || DateTime.Now >= NewCelue.single.DiscountStoptime()) {
+            return false;
+        }
+        PlayerPrefs.SetString(ShareClass.DISCOUNTHINTTIME, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+        return true;
     }
 
     public void openPanl()
     {
-        if (PlayerPrefs.GetInt("discounttype4_6") != 1 || PlayerPrefs.HasKey("discounthinttime4_4") || DateTime.Now > NewCelue.single.DiscountStoptime()) {
+        if (!begin()) {
             return;
         }
-        PlayerPrefs.SetString("discounthinttime4_4", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
         isrun();
         gameObject.SetActive(true);
         transform.localScale = Vector3.zero;
