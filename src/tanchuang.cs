@@ -5,6 +5,7 @@ using DG.Tweening;
 public class tanchuang : MonoBehaviour
 {
     public bool clearflag = true;
+    private bool isdestroy;
     private static List<tanchuang> nowList=new List<tanchuang>();
     private static List<string> tcNamelist = new List<string>();
     public static string tcName
@@ -98,7 +99,8 @@ public class tanchuang : MonoBehaviour
     void OnDisable()
     {
         nowList.Remove(this);
-        if (clearflag) {
+        if (clearflag && !isdestroy) {
+            isdestroy = true;
             Destroy(gameObject);
             tcName = null;
         }
