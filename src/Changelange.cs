@@ -41,6 +41,7 @@ public class Changelange : tanchuang {
         if (type != ShareClass.languageNow) {
             PlayerPrefs.SetInt ("language", type);
             ShareClass.languageNow = type;
+            ReadChapter.read();
         }
         backAction(transform);
     }
