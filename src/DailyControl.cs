@@ -5,8 +5,9 @@
  * or after (1); DailySave.MoveMonth jumps straight to a month with an uncollected bonus, and
  * coinset marks the arrow that leads to one. play hides the calendar and starts today's puzzle in
  * the scene's themed game screen (DailyGame) on the level the date picks. The level screen's saved
- * progress (FINISHWORD) and bonus words (EWKEY) are put aside while today's puzzle plays and are
- * given back when the calendar starts again.
+ * progress (FINISHWORD), bonus words (EWKEY), star level (SPELEVEL) and skip-offer count are put
+ * aside in PlayerPrefs while today's puzzle plays; giveback puts them back when the calendar starts
+ * again, or at the next start of the game (Splash) when it was ended during the puzzle.
  */
 using System;
 using cross.model;
@@ -24,7 +25,6 @@ public class DailyControl : MonoBehaviour
     public GameObject leftcoin;
     public GameObject rightcoin;
     public GameObject gameobj;
-    static string[] kept;
 
     void Awake()
     {
@@ -33,12 +33,7 @@ public class DailyControl : MonoBehaviour
 
     void Start()
     {
-        if (kept != null)
-        {
-            giveback(ShareClass.FINISHWORD, kept[0]);
-            giveback(ShareClass.EWKEY, kept[1]);
-            kept = null;
-        }
+        giveback();
         DailySave.init();
         DailyReward.CoinGetfun = coinset;
         monthinit();
@@ -83,9 +78,14 @@ public class DailyControl : MonoBehaviour
     public void play()
     {
         PlaySound.Psound.playsound(PlaySound.SoundEnum.SoundPlay);
-        if (kept == null)
+        if (!PlayerPrefs.HasKey("dailykept"))
         {
-            kept = new string[] { PlayerPrefs.GetString(ShareClass.FINISHWORD, null), PlayerPrefs.GetString(ShareClass.EWKEY, null) };
+            string[] k = keys();
+            for (int i = 0; i < k.Length; i++)
+            {
+                copy(k[i], "daily" + k[i], i > 1);
+            }
+            PlayerPrefs.SetInt("dailykept", 1);
             PlayerPrefs.DeleteKey(ShareClass.FINISHWORD);
             PlayerPrefs.DeleteKey(ShareClass.EWKEY);
         }
@@ -94,15 +94,39 @@ public class DailyControl : MonoBehaviour
         gameObject.SetActive(false);
     }
 
-    void giveback(string key, string value)
+    static string[] keys()
     {
-        if (value == null)
+        return new string[] { ShareClass.FINISHWORD, ShareClass.EWKEY, ShareClass.SPELEVEL, "skiplevelnum4_4" };
+    }
+
+    public static void giveback()
+    {
+        if (!PlayerPrefs.HasKey("dailykept"))
         {
-            PlayerPrefs.DeleteKey(key);
+            return;
+        }
+        string[] k = keys();
+        for (int i = 0; i < k.Length; i++)
+        {
+            copy("daily" + k[i], k[i], i > 1);
+            PlayerPrefs.DeleteKey("daily" + k[i]);
+        }
+        PlayerPrefs.DeleteKey("dailykept");
+    }
+
+    static void copy(string from, string to, bool isint)
+    {
+        if (!PlayerPrefs.HasKey(from))
+        {
+            PlayerPrefs.DeleteKey(to);
+        }
+        else if (isint)
+        {
+            PlayerPrefs.SetInt(to, PlayerPrefs.GetInt(from));
         }
         else
         {
-            PlayerPrefs.SetString(key, value);
+            PlayerPrefs.SetString(to, PlayerPrefs.GetString(from));
         }
     }
 

@@ -35,6 +35,7 @@ public class Splash : MonoBehaviour
     void Start()
     {
         GameData.Start();
+        DailyControl.giveback();
         StartCoroutine(Init());
         ShareClass.Theme = PlayerPrefs.GetInt(ShareClass.THEMETYPE);
         var name = ShareClass.Theme == 0 ? "Start" : "Start2";

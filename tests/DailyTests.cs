@@ -80,19 +80,31 @@ public class DailyTests
     }
 
     [Fact]
-    public void DailyPuzzle_LeavesTheLevelsSavedProgressAndBonusWords()
+    public void DailyPuzzle_EndedMidway_LeavesTheLevelScreensSavedState()
     {
         GameHost h = Play.Boot(null, true, () => cross.model.LevelManager.SetLatestLevel(3));
         Run(h, "call Theme_start.play");
         ClosePopups(h);
         Run(h, "swipe EAT", "swipe ETA", "call GameSlect.pausebtn", "call theme_Pause.quit");
         ClosePopups(h);
-        string progress = PlayerPrefs.GetString(ShareClass.FINISHWORD), bonus = PlayerPrefs.GetString(ShareClass.EWKEY);
-        Assert.Equal("ETA", bonus);
-        Run(h, "call Theme_start.daily");
-        PlayToday(h);
+        string progress = PlayerPrefs.GetString(ShareClass.FINISHWORD);
+        Run(h, "call Theme_start.daily", "call DailyControl.play");
+        string w = GameScene.single.LevelWord[0];
+        ClosePopups(h);
+        Run(h, "swipe " + w.Substring(0, 2));
+        ClosePopups(h);
+        Run(h, "swipe " + w);
+        PlayerPrefs.SetInt(ShareClass.SPELEVEL, 40);    // as a star word of today's puzzle does
+        Assert.NotEqual(progress, PlayerPrefs.GetString(ShareClass.FINISHWORD));
+        Assert.True(PlayerPrefs.GetInt("skiplevelnum4_4") > 0);
+
+        h = Play.Boot(h.DataDir);
         Assert.Equal(progress, PlayerPrefs.GetString(ShareClass.FINISHWORD));
-        Assert.Equal(bonus, PlayerPrefs.GetString(ShareClass.EWKEY));
+        Assert.Equal("ETA", PlayerPrefs.GetString(ShareClass.EWKEY));
+        Assert.False(PlayerPrefs.HasKey(ShareClass.SPELEVEL));
+        Assert.Equal(0, PlayerPrefs.GetInt("skiplevelnum4_4"));
+        Run(h, "call Theme_start.play");
+        Assert.Contains("  EAT  (found)", Run(h, "look"));
     }
 
     [Fact]
