@@ -141,7 +141,6 @@ public static class Prefabs
         case "luckywheel": return typeof(LuckyWheel);
         case "skiplevel": return typeof(Skiplevel);
         case "buykeyyd": return typeof(buyKeyYd);
-        case "frogyd": return typeof(Frogyd);
         }
         return null;
     }

@@ -42,18 +42,4 @@ public class Valuebtn : ValueParent {
 		value = str;
 		Vtype = type;
 	}
-
-	public override void setValueAndRewardSpecialCoin(string str, int type)
-	{
-		if (Vtype == type)
-		{
-			return;
-		}
-		if (type > 0 && IsSpecialItem() && !starAlreadyReward)
-		{
-			scjinbi.single.addcoin(1, transform, 0.2f, false, true);
-			starAlreadyReward = true;
-		}
-		setValue(str, type);
-	}
 }

@@ -1,7 +1,6 @@
 /*
  * Answer cell that shows a picture instead of a letter. setValue does nothing when type equals the
  * current Vtype. A non-empty str loads its sprite and hides xingpanl, and type picks the tint.
- * setValueAndRewardSpecialCoin pays one coin the first time a special cell is filled.
  */
 using UnityEngine;
 using UnityEngine.UI;
@@ -58,21 +57,5 @@ public class Vthemes : ValueParent
             value = str;
         }
         Vtype = type;
-    }
-
-    public override void setValueAndRewardSpecialCoin(string str, int type)
-    {
-        if (Vtype == type)
-        {
-            return;
-        }
-        // Pays only for type above 0 on a special item that has not paid yet. starAlreadyReward
-        // blocks any second payment.
-        if (type > 0 && IsSpecialItem()&& !starAlreadyReward)
-        {
-            scjinbi.single.addcoin(1, transform, 0.2f, false,true);
-            starAlreadyReward = true;
-        }
-        setValue(str, type);
     }
 }

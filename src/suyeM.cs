@@ -2,7 +2,6 @@ using System.Collections;
 using UnityEngine;
 using DG.Tweening;
 
-#pragma warning disable 0108
 public class suyeM : suye {
 	public static suyeM single;
 	public Transform ye;

@@ -62,7 +62,18 @@ public class ValueParent : buttonevent {
     }
     public virtual void setValueAndRewardSpecialCoin(string str,int type)
     {
-
+        if (Vtype == type)
+        {
+            return;
+        }
+        // Pays only for type above 0 on a special item that has not paid yet. starAlreadyReward
+        // blocks any second payment.
+        if (type > 0 && IsSpecialItem()&& !starAlreadyReward)
+        {
+            scjinbi.single.addcoin(1, transform, 0.2f, false,true);
+            starAlreadyReward = true;
+        }
+        setValue(str, type);
     }
     public void setxing()
     {

@@ -29,7 +29,6 @@ namespace UnityEngine
             set { while (m_positions.Count < value) m_positions.Add(Vector3.zero); if (m_positions.Count > value) m_positions.RemoveRange(value, m_positions.Count - value); }
         }
         public void SetPosition(int index, Vector3 position) => m_positions[index] = position;
-        public Vector3 GetPosition(int index) => m_positions[index];
     }
 
     public class TrailRenderer : Renderer { }
