@@ -202,32 +202,32 @@ public class GameHost
         }
         Type type = FindType(typeName);
         if (type == null) { Print("no type " + typeName); return; }
+        if (!typeof(Component).IsAssignableFrom(type)) { Print(type.Name + " is no component: no button calls it"); return; }
         FieldInfo ev = type.GetField(method, BindingFlags.Public | BindingFlags.Instance);
         if (ev != null && typeof(UnityEngine.Events.UnityEvent).IsAssignableFrom(ev.FieldType)) {
             // A pointer event of the component (e.g. a grid cell's onPointerClick): what a tap does.
-            object owner = FindTarget(type, index);
+            Component owner = FindTarget(type, index, false);
             if (owner == null) { Print("no active " + type.Name); return; }
+            if (Refused(target, owner.gameObject)) return;
             ((UnityEngine.Events.UnityEvent)ev.GetValue(owner)).Invoke();
             return;
         }
         MethodInfo m = null;
         foreach (MethodInfo c in type.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static | BindingFlags.FlattenHierarchy)) {
-            if (c.Name != method) continue;
+            if (c.Name != method || c.DeclaringType.Assembly != type.Assembly) continue;
             int all = c.GetParameters().Length, req = 0;
             foreach (ParameterInfo pi in c.GetParameters()) if (!pi.IsOptional) req++;
             if (args.Count >= req && args.Count <= all) { m = c; break; }
         }
         if (m == null) { Print("no method " + type.Name + "." + method + " taking " + args.Count + " argument(s)"); return; }
-        object target0 = null;
+        string key = m.DeclaringType.Name + "." + m.Name;
+        Func<Component, GameObject> wire = Wire(key + " " + string.Join(" ", args)) ?? Wire(key);
+        Component target0 = null;
         if (!m.IsStatic) {
-            target0 = FindTarget(type, index);
+            target0 = FindTarget(type, index, wire != null);
             if (target0 == null) { Print("no active " + type.Name + (index > 0 ? "[" + index + "]" : "")); return; }
-            Component comp = target0 as Component;
-            if (comp != null) {
-                foreach (Button b in comp.gameObject.GetComponents<Button>())
-                    if (!b.interactable) { Print(type.Name + " is not interactable"); return; }
-            }
         }
+        if (target0 != null && Refused(target, wire != null ? wire(target0) : target0.gameObject)) return;
         ParameterInfo[] ps = m.GetParameters();
         object[] values = new object[ps.Length];
         for (int i = 0; i < ps.Length; i++) values[i] = i < args.Count ? Convert(args[i], ps[i].ParameterType) : Type.Missing;
@@ -280,31 +280,45 @@ public class GameHost
         return null;
     }
 
-    // The n-th active component of that type (scene order), else the type's own static instance.
-    static object FindTarget(Type type, int index)
+    // The button (Scenes.Clicks, Prefabs.Clicks) that calls "Type.method[ args]"; none: the component's own object.
+    static Func<Component, GameObject> Wire(string key)
     {
-        if (typeof(Component).IsAssignableFrom(type)) {
-            // A button may also call a component of a hidden object (e.g. the bonus list's open).
-            foreach (bool all in new[] { false, true }) {
-                List<Component> found = new List<Component>();
-                foreach (GameObject root in EngineHost.RootObjects) Collect(root.transform, type, found, all);
-                if (index < found.Count) return found[index];
-            }
-            return null;
+        Func<Component, GameObject> w;
+        return Scenes.Clicks.TryGetValue(key, out w) || Prefabs.Clicks.TryGetValue(key, out w) ? w : null;
+    }
+
+    // Prints why a press can't reach button b: it is missing or hidden, not interactable, or outside the open popup layer.
+    bool Refused(string call, GameObject b)
+    {
+        string why = b == null ? "no button calls it so" : !b.activeInHierarchy ? "its button is hidden" : null;
+        if (why == null) foreach (Button x in b.GetComponents<Button>()) if (!x.interactable) why = "its button is not interactable";
+        GameObject z = ShareClass.zhepanl;
+        if (why == null && z != null && z.activeInHierarchy) {
+            why = "its button is outside the open popup";
+            for (Transform t = b.transform; t != null; t = t.parent) if (t == z.transform) why = null;
         }
-        foreach (FieldInfo f in type.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static))
-            if (f.FieldType == type && index == 0) return f.GetValue(null);
-        foreach (PropertyInfo p in type.GetProperties(BindingFlags.Public | BindingFlags.Static))
-            if (p.PropertyType == type && index == 0) return p.GetValue(null);
+        if (why != null) Print(call + " refused: " + why);
+        return why != null;
+    }
+
+    // The n-th active component of that type (scene order); for a wired button also one on a hidden object
+    // under a shown one (e.g. the bonus list, opened by its button on the screen).
+    static Component FindTarget(Type type, int index, bool wired)
+    {
+        foreach (bool all in wired ? new[] { false, true } : new[] { false }) {
+            List<Component> found = new List<Component>();
+            foreach (GameObject root in EngineHost.RootObjects) Collect(root.transform, type, found, all);
+            if (index < found.Count) return found[index];
+        }
         return null;
     }
 
     static void Collect(Transform t, Type type, List<Component> found, bool all)
     {
-        if (!all && !t.gameObject.activeInHierarchy) return;
+        if (!t.gameObject.activeInHierarchy && !(all && t.parent != null && t.parent.gameObject.activeInHierarchy)) return;
         foreach (MonoBehaviour c in t.gameObject.GetComponents<MonoBehaviour>())
             if (type.IsInstanceOfType(c) && (all || c.enabled)) found.Add(c);
-        for (int i = 0; i < t.childCount; i++) Collect(t.GetChild(i), type, found, all);
+        if (t.gameObject.activeInHierarchy) for (int i = 0; i < t.childCount; i++) Collect(t.GetChild(i), type, found, all);
     }
 
     // ---------- swipe ----------

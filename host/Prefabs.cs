@@ -12,6 +12,20 @@ public static class Prefabs
     static Dictionary<string, GameObject> made = new Dictionary<string, GameObject>();
     static Dictionary<string, SpriteScriptableObject> sets = new Dictionary<string, SpriteScriptableObject>();
 
+    // The click wiring of the popups' buttons the game disables: "Type.method" -> the button's object.
+    public static readonly Dictionary<string, Func<Component, GameObject>> Clicks = new Dictionary<string, Func<Component, GameObject>> {
+        { "box7day.sign", c => ((box7day)c).signbtn.gameObject },
+        { "jilijiangli.getjilicoin", c => ((jilijiangli)c).btn.gameObject },
+        { "giftPanl.giftbtn", c => ((giftPanl)c).giftiamge.gameObject },
+        { "SlotDay.spin", c => ((SlotDay)c).spinbtn.gameObject },
+        { "LuckDay.Spain", c => ((LuckDay)c).spainbtn.gameObject },
+        { "LuckyWheel.spin", c => ((LuckyWheel)c).spinbtn.gameObject },
+        { "Freepanl.jilibtn", c => ((Freepanl)c).jiliobj.gameObject },
+        { "jilitishi.OKbtn", c => ((jilitishi)c).btntext.transform.parent.gameObject },
+        { "rate.ratebtn", c => ((rate)c).rateObj },
+        { "theme_pL.selectPage", c => ((theme_pL)c).gbtn.gameObject },
+    };
+
     public static void Clear() { made.Clear(); sets.Clear(); }
 
     // Resources.Load of a prefab: path in lower case with '/', e.g. "prefabs/theme/theme_pause".
@@ -104,6 +118,14 @@ public static class Prefabs
             t = T(name, typeof(ThemesQiehuan));
             Get<ThemesQiehuan>(t).isTheme = theme;
             return t;
+        case "jilitishi":       // the prompt's button holds its countdown text
+            t = T(name, typeof(jilitishi));
+            Get<jilitishi>(t).btntext = Get<Text>(Obj("btntext", Obj("btn", t, typeof(Button)), typeof(Text)));
+            return t;
+        case "rate":            // Rate turns on at a star
+            t = T(name, typeof(rate));
+            Get<Button>(Get<rate>(t).rateObj = Obj("rateObj", t, typeof(Button))).interactable = false;
+            return t;
         case "dictionarypanl":
             t = T(name, typeof(DictionaryPanl));
             Get<DictionaryPanl>(t).wordtran = Scene("wordtype");
@@ -134,9 +156,7 @@ public static class Prefabs
         case "hintyd": return typeof(hintyd);
         case "huaciyd": return typeof(huaciYd);
         case "jianglipanl": return typeof(jilijiangli);
-        case "jilitishi": return typeof(jilitishi);
         case "quit": return typeof(quitPanl);
-        case "rate": return typeof(rate);
         case "discount": return typeof(Discount);
         case "luckywheel": return typeof(LuckyWheel);
         case "skiplevel": return typeof(Skiplevel);

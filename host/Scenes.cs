@@ -12,6 +12,23 @@ public static class Scenes
     public static string ConfigUrl, IapUrl;    // Splash.configUrl, UnityInAppsIntegration.serverUrl
     static GameObject zhepanl;
 
+    // The click wiring of the scenes' buttons the game disables, hides or moves: "Type.method[ arg]" ->
+    // the button's object, from the called component (null for a static method); null: no such button.
+    public static readonly Dictionary<string, Func<Component, GameObject>> Clicks = new Dictionary<string, Func<Component, GameObject>> {
+        { "GameSlect.hintbtn", c => Mulhint.single.hintTran.gameObject },
+        { "GameSlect.Buykeybtn", c => GameScene.single.buykeyobj.gameObject },
+        { "GameSlect.testbtn", c => c.transform.Find("testobj/testbtn").gameObject },
+        { "GameSlect.nextbtn", c => c.transform.Find("testobj/nextbtn").gameObject },
+        { "Mulhint.mulhintbtn", c => ((Mulhint)c).mulhintTran.gameObject },
+        { "Special.btn", c => c.gameObject },
+        { "Epanl.dianji", c => null },
+        { "Epanl.dianji true", c => ((Epanl)c).ebtn },
+        { "Epanl.dianji false", c => c.gameObject },
+        { "DailyControl.movebtn", c => null },
+        { "DailyControl.movebtn -1", c => ((DailyControl)c).leftbtn },
+        { "DailyControl.movebtn 1", c => ((DailyControl)c).rightbtn },
+    };
+
     public static void Build(string scene)
     {
         GameObject c;
@@ -152,7 +169,10 @@ public static class Scenes
         tishi ts = Get<tishi>(Obj("tishi", c, typeof(tishi)));
         ts.tishiobj = Obj("tishiobj", ts.gameObject);
         ts.text = Get<Text>(Obj("text", ts.tishiobj, typeof(Text)));
-        Obj("buttons", c, typeof(GameSlect));
+        // The debug panel (shown only in TestMode) holds the find-a-word and skip-level buttons.
+        GameObject debug = Obj("testobj", Obj("buttons", c, typeof(GameSlect)), typeof(testobj));
+        Obj("testbtn", debug, typeof(Button));
+        Obj("nextbtn", debug, typeof(Button));
         Obj("lucktime", c, typeof(lucktime));
         Obj("suye", c, typeof(suyeM));
     }

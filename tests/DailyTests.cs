@@ -23,6 +23,14 @@ public class DailyTests
         for (int i = 0; i < 5 && tanchuang.ishaveNowPopup(); i++) Run(h, "key escape");
     }
 
+    // A start with the day's popups closed.
+    static GameHost Boot(string dir, Action setup = null)
+    {
+        GameHost h = Play.Boot(dir, true, setup);
+        ClosePopups(h);
+        return h;
+    }
+
     static void Solve(GameHost h)
     {
         foreach (string w in GameScene.single.LevelWord) {
@@ -82,7 +90,7 @@ public class DailyTests
     [Fact]
     public void DailyPuzzle_LeavesTheLevelsSavedProgressAndBonusWords()
     {
-        GameHost h = Play.Boot(null, true, () => cross.model.LevelManager.SetLatestLevel(3));
+        GameHost h = Boot(null, () => cross.model.LevelManager.SetLatestLevel(3));
         Run(h, "call Theme_start.play");
         ClosePopups(h);
         Run(h, "swipe EAT", "swipe ETA", "call GameSlect.pausebtn", "call theme_Pause.quit");
@@ -99,7 +107,7 @@ public class DailyTests
     public void DailyPuzzle_FromHome_CalendarPlayStoreAndShowStars()
     {
         string dir = Play.NewDataDir();
-        GameHost h = Play.Boot(dir);
+        GameHost h = Boot(dir);
         int latest = cross.model.LevelManager.GetLatestLevel();
         DateTime today = DateTime.Now;
         string o = Run(h, "call Theme_start.daily", "look");
@@ -120,7 +128,7 @@ public class DailyTests
         Assert.Equal(3, stored.xing);
         Assert.Equal(latest, cross.model.LevelManager.GetLatestLevel());
 
-        h = Play.Boot(dir);
+        h = Boot(dir);
         Run(h, "call Theme_start.daily");
         Assert.Equal(3, StarsOn(today.Day));
     }
@@ -129,7 +137,7 @@ public class DailyTests
     public void DailyPause_BackKeyAndButton_SoundHelpQuit()
     {
         string dir = Play.NewDataDir();
-        GameHost h = Play.Boot(dir);
+        GameHost h = Boot(dir);
         Run(h, "call Theme_start.daily", "call DailyControl.play");
         ClosePopups(h);
         Assert.Contains("popups: DailyPause", Run(h, "key escape"));
@@ -154,7 +162,7 @@ public class DailyTests
         string dir = Play.NewDataDir();
         DateTime now = DateTime.Now, before = now.AddMonths(-1);
         Seed(dir, before, new[] { new[] { 5, 2 }, new[] { 6, 1 } });
-        GameHost h = Play.Boot(dir);
+        GameHost h = Boot(dir);
         Run(h, "call Theme_start.daily");
         DailyControl d = Play.Active<DailyControl>()[0];
         Assert.True(d.leftbtn.activeSelf);
@@ -189,7 +197,7 @@ public class DailyTests
         DateTime now = DateTime.Now;
         int first = now.Day > 2 ? 1 : 27;
         Seed(dir, now, new[] { new[] { first, 3 }, new[] { first + 1, 3 } });
-        GameHost h = Play.Boot(dir);
+        GameHost h = Boot(dir);
         PlayerPrefs.SetInt("Totalcoin", 2000);
         Run(h, "call Theme_start.daily");
         PlayToday(h, 3);
@@ -214,7 +222,7 @@ public class DailyTests
         DateTime now = DateTime.Now;
         int other = now.Day > 1 ? now.Day - 1 : now.Day + 1;
         Seed(dir, now, new[] { new[] { other, 3 } });
-        GameHost h = Play.Boot(dir);
+        GameHost h = Boot(dir);
         string o = Run(h, "call Theme_start.daily", "look");
         Assert.Contains("jinb0/Text: 3/6", o);
         Assert.DoesNotContain("jbText", o);
@@ -232,7 +240,7 @@ public class DailyTests
 
         PlayToday(h);
         Run(h, "call DailyReward.getCoin");
-        h = Play.Boot(dir);
+        h = Boot(dir);
         Run(h, "call Theme_start.daily", "call DailyReward.getCoin");
         Assert.Equal(coins + 30, PlayerPrefs.GetInt("Totalcoin"));
         Assert.Empty(StoredMonth(dir, now.Year, now.Month).Getxing);
@@ -244,7 +252,7 @@ public class DailyTests
         string dir = Play.NewDataDir();
         DateTime now = DateTime.Now, before = now.AddMonths(-3);
         Seed(dir, before, new[] { new[] { 1, 3 }, new[] { 2, 3 } }, 0);
-        GameHost h = Play.Boot(dir);
+        GameHost h = Boot(dir);
         Run(h, "call Theme_start.daily");
         DailyControl d = Play.Active<DailyControl>()[0];
         Assert.True(d.leftcoin.activeSelf);
@@ -263,11 +271,12 @@ public class DailyTests
     public void DebugPanel_StaysOffFromTheStart()
     {
         string dir = Play.NewDataDir();
-        GameHost h = Play.Boot(dir);
+        GameHost h = Boot(dir);
         int latest = cross.model.LevelManager.GetLatestLevel();
         Assert.False(ShareClass.TestMode);
         foreach (string screen in new[] { "call Theme_start.daily", "call DailyControl.back", "call Theme_start.play" }) {
             Run(h, screen);
+            ClosePopups(h);
             Assert.Contains("no active cheluetest", h.Run("call cheluetest.button"));
             Assert.Contains("no active cheshiEvent", h.Run("call cheshiEvent.zhank"));
         }

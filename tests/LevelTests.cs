@@ -19,6 +19,7 @@ public class LevelTests
         });
         if (coins >= 0) PlayerPrefs.SetInt("Totalcoin", coins);
         if (prefs != null) prefs();
+        Close(h);
         h.Run("call Theme_start.play");
         if (classic) {
             Close(h);
@@ -98,6 +99,7 @@ public class LevelTests
 
         h.Run("call GameSlect.pausebtn");
         Assert.Contains("scene: Start2", h.Run("call theme_Pause.quit"));
+        Close(h);
         h.Run("call Theme_start.play");
         Assert.Equal(grid, Grid(h));
         Assert.True(Found("SAT"));

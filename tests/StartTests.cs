@@ -27,9 +27,9 @@ public class StartTests
 
     static string Enter(GameHost h)
     {
-        h.Run("key escape");                    // the welcome gift (or the day's box) closes
+        CloseAll(h);                            // the welcome gift (or the day's box) closes
         string s = h.Run("call Theme_start.play");
-        h.Run("key escape");                    // the swipe guide of level 1
+        CloseAll(h);                            // the swipe guide of level 1
         return s;
     }
 
@@ -116,6 +116,7 @@ public class StartTests
         Assert.Contains("scene: Page2", h.Run("call theme_Guan.back"));
         Assert.Contains("scene: Start2", h.Run("key escape"));
 
+        CloseAll(h);                            // the day's box
         h.Run("call PreLoading.loadScene Page2");
         h.Run("call theme_pL[1].selectPage");
         Assert.Contains("scene: Game2", h.Run("call theme_gL[1].ToGame"));
@@ -143,7 +144,7 @@ public class StartTests
         h.Run("call Pause.quit");
         h.Run("call Guancontrol.back");
         Assert.Contains("scene: Start", h.Run("call PageControl.back"));
-        h.Run("key escape");
+        CloseAll(h);
         Assert.Contains("scene: Game", h.Run("call Startcontrol.play"));
         Assert.Contains("Canvas/title: Level8", h.Run("look"));
     }
