@@ -220,14 +220,21 @@ public class GameHost
             if (args.Count >= req && args.Count <= all) { m = c; break; }
         }
         if (m == null) { Print("no method " + type.Name + "." + method + " taking " + args.Count + " argument(s)"); return; }
+        // No button calls the store's or the ads' callbacks, a coin credit, or the level's controller (its buttons call GameSlect).
         string key = m.DeclaringType.Name + "." + m.Name;
+        bool store = m.DeclaringType == typeof(UnityInAppsIntegration) && m.Name != "BuyProductID" && m.Name != "RestorePurchases";
+        if (store || m.DeclaringType == typeof(AD) || key == "choujiang.adafter" || m.DeclaringType == typeof(scjinbi) || typeof(GameScene).IsAssignableFrom(type)) {
+            Print(target + " refused: no button calls it");
+            return;
+        }
         Func<Component, GameObject> wire = Wire(key + " " + string.Join(" ", args)) ?? Wire(key);
+        if (m.IsStatic && wire == null) { Print(target + " refused: static, no button calls it"); return; }
         Component target0 = null;
         if (!m.IsStatic) {
             target0 = FindTarget(type, index, wire != null);
             if (target0 == null) { Print("no active " + type.Name + (index > 0 ? "[" + index + "]" : "")); return; }
         }
-        if (target0 != null && Refused(target, wire != null ? wire(target0) : target0.gameObject)) return;
+        if (Refused(target, wire != null ? wire(target0) : target0.gameObject)) return;
         ParameterInfo[] ps = m.GetParameters();
         object[] values = new object[ps.Length];
         for (int i = 0; i < ps.Length; i++) values[i] = i < args.Count ? Convert(args[i], ps[i].ParameterType) : Type.Missing;

@@ -27,6 +27,7 @@ public static class Scenes
         { "DailyControl.movebtn", c => null },
         { "DailyControl.movebtn -1", c => ((DailyControl)c).leftbtn },
         { "DailyControl.movebtn 1", c => ((DailyControl)c).rightbtn },
+        { "shangcParent.shangcbtn", c => scjinbi.single.gameObject },     // the coin bar opens the shop
     };
 
     public static void Build(string scene)

@@ -23,7 +23,8 @@ public class LevelTests
         h.Run("call Theme_start.play");
         if (classic) {
             Close(h);
-            h.Run("call ThemesQiehuan.open");
+            h.Run("call GameSlect.pausebtn");
+            h.Run("call theme_Pause.Themebtn");
             h.Run("call ThemesQiehuan.slect 0");
             Assert.Contains("scene: Game", h.Run("call ThemesQiehuan.Theme_guan"));
         }
