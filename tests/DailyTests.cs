@@ -282,12 +282,11 @@ public class DailyTests
         }
         Assert.Equal("Game2", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
 
-        GameObject canvas = GameScene.single.gameObject;
-        GameObject panel = Scenes.Obj("testobj", canvas, typeof(testobj));
-        GameObject log = Scenes.Obj("cheshi", canvas, typeof(cheshiEvent));
+        GameObject log = Scenes.Obj("cheshi", GameScene.single.gameObject, typeof(cheshiEvent));
+        foreach (string b in new[] { "testbtn", "nextbtn" }) Assert.Contains("GameSlect." + b + " refused: its button is hidden", h.Run("call GameSlect." + b));
         Run(h, "wait 1");
-        Assert.False(panel.activeSelf);
         Assert.False(log.activeSelf);
+        Assert.Empty(GameScene.single.WordFinish);
 
         int coins = PlayerPrefs.GetInt("Totalcoin");
         Run(h, "call UnityInAppsIntegration.BuyProductID 0", "wait 2");

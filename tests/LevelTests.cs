@@ -325,6 +325,11 @@ public class LevelTests
         string dir = Play.NewDataDir();
         GameHost h = Level(1, dir: dir);
         Assert.Contains("popups: Pause", h.Run("key escape"));
+        string grid = Grid(h);
+        int coins = Coins;
+        Assert.Contains("GameSlect.hintbtn refused: its button is outside the open popup", h.Run("call GameSlect.hintbtn"));
+        Assert.Equal(grid, Grid(h));
+        Assert.Equal(coins, Coins);
         int sound = PlayerPrefs.GetInt("Sound");
         h.Run("call theme_Pause.sound");
         Assert.Equal(1 - sound, PlayerPrefs.GetInt("Sound"));

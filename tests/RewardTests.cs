@@ -173,6 +173,8 @@ public class RewardTests
         h.Run("wait 3");
         Assert.Equal(before + 30, Coins);
         Assert.Equal(1, PlayerPrefs.GetInt("serialday4_7"));
+        Assert.Contains("box7day.sign refused: its button is not interactable", h.Run("call box7day.sign"));
+        Assert.Equal(before + 30, Coins);
         h.Run("call box7day.guan");
 
         h = Play.Boot(h.DataDir);
