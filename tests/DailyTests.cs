@@ -23,6 +23,14 @@ public class DailyTests
         for (int i = 0; i < 5 && tanchuang.ishaveNowPopup(); i++) Run(h, "key escape");
     }
 
+    // A start with the day's popups closed.
+    static GameHost Boot(string dir, Action setup = null)
+    {
+        GameHost h = Play.Boot(dir, true, setup);
+        ClosePopups(h);
+        return h;
+    }
+
     static void Solve(GameHost h)
     {
         foreach (string w in GameScene.single.LevelWord) {
@@ -82,7 +90,7 @@ public class DailyTests
     [Fact]
     public void DailyPuzzle_EndedMidway_LeavesTheLevelScreensSavedState()
     {
-        GameHost h = Play.Boot(null, true, () => cross.model.LevelManager.SetLatestLevel(3));
+        GameHost h = Boot(null, () => cross.model.LevelManager.SetLatestLevel(3));
         Run(h, "call Theme_start.play");
         ClosePopups(h);
         Run(h, "swipe EAT", "swipe ETA", "call GameSlect.pausebtn", "call theme_Pause.quit");
@@ -111,7 +119,7 @@ public class DailyTests
     public void DailyPuzzle_FromHome_CalendarPlayStoreAndShowStars()
     {
         string dir = Play.NewDataDir();
-        GameHost h = Play.Boot(dir);
+        GameHost h = Boot(dir);
         int latest = cross.model.LevelManager.GetLatestLevel();
         DateTime today = DateTime.Now;
         string o = Run(h, "call Theme_start.daily", "look");
@@ -132,7 +140,7 @@ public class DailyTests
         Assert.Equal(3, stored.xing);
         Assert.Equal(latest, cross.model.LevelManager.GetLatestLevel());
 
-        h = Play.Boot(dir);
+        h = Boot(dir);
         Run(h, "call Theme_start.daily");
         Assert.Equal(3, StarsOn(today.Day));
     }
@@ -141,7 +149,7 @@ public class DailyTests
     public void DailyPause_BackKeyAndButton_SoundHelpQuit()
     {
         string dir = Play.NewDataDir();
-        GameHost h = Play.Boot(dir);
+        GameHost h = Boot(dir);
         Run(h, "call Theme_start.daily", "call DailyControl.play");
         ClosePopups(h);
         Assert.Contains("popups: DailyPause", Run(h, "key escape"));
@@ -166,7 +174,7 @@ public class DailyTests
         string dir = Play.NewDataDir();
         DateTime now = DateTime.Now, before = now.AddMonths(-1);
         Seed(dir, before, new[] { new[] { 5, 2 }, new[] { 6, 1 } });
-        GameHost h = Play.Boot(dir);
+        GameHost h = Boot(dir);
         Run(h, "call Theme_start.daily");
         DailyControl d = Play.Active<DailyControl>()[0];
         Assert.True(d.leftbtn.activeSelf);
@@ -201,7 +209,7 @@ public class DailyTests
         DateTime now = DateTime.Now;
         int first = now.Day > 2 ? 1 : 27;
         Seed(dir, now, new[] { new[] { first, 3 }, new[] { first + 1, 3 } });
-        GameHost h = Play.Boot(dir);
+        GameHost h = Boot(dir);
         PlayerPrefs.SetInt("Totalcoin", 2000);
         Run(h, "call Theme_start.daily");
         PlayToday(h, 3);
@@ -226,7 +234,7 @@ public class DailyTests
         DateTime now = DateTime.Now;
         int other = now.Day > 1 ? now.Day - 1 : now.Day + 1;
         Seed(dir, now, new[] { new[] { other, 3 } });
-        GameHost h = Play.Boot(dir);
+        GameHost h = Boot(dir);
         string o = Run(h, "call Theme_start.daily", "look");
         Assert.Contains("jinb0/Text: 3/6", o);
         Assert.DoesNotContain("jbText", o);
@@ -244,7 +252,7 @@ public class DailyTests
 
         PlayToday(h);
         Run(h, "call DailyReward.getCoin");
-        h = Play.Boot(dir);
+        h = Boot(dir);
         Run(h, "call Theme_start.daily", "call DailyReward.getCoin");
         Assert.Equal(coins + 30, PlayerPrefs.GetInt("Totalcoin"));
         Assert.Empty(StoredMonth(dir, now.Year, now.Month).Getxing);
@@ -256,7 +264,7 @@ public class DailyTests
         string dir = Play.NewDataDir();
         DateTime now = DateTime.Now, before = now.AddMonths(-3);
         Seed(dir, before, new[] { new[] { 1, 3 }, new[] { 2, 3 } }, 0);
-        GameHost h = Play.Boot(dir);
+        GameHost h = Boot(dir);
         Run(h, "call Theme_start.daily");
         DailyControl d = Play.Active<DailyControl>()[0];
         Assert.True(d.leftcoin.activeSelf);
@@ -275,22 +283,22 @@ public class DailyTests
     public void DebugPanel_StaysOffFromTheStart()
     {
         string dir = Play.NewDataDir();
-        GameHost h = Play.Boot(dir);
+        GameHost h = Boot(dir);
         int latest = cross.model.LevelManager.GetLatestLevel();
         Assert.False(ShareClass.TestMode);
         foreach (string screen in new[] { "call Theme_start.daily", "call DailyControl.back", "call Theme_start.play" }) {
             Run(h, screen);
+            ClosePopups(h);
             Assert.Contains("no active cheluetest", h.Run("call cheluetest.button"));
             Assert.Contains("no active cheshiEvent", h.Run("call cheshiEvent.zhank"));
         }
         Assert.Equal("Game2", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
 
-        GameObject canvas = GameScene.single.gameObject;
-        GameObject panel = Scenes.Obj("testobj", canvas, typeof(testobj));
-        GameObject log = Scenes.Obj("cheshi", canvas, typeof(cheshiEvent));
+        GameObject log = Scenes.Obj("cheshi", GameScene.single.gameObject, typeof(cheshiEvent));
+        foreach (string b in new[] { "testbtn", "nextbtn" }) Assert.Contains("GameSlect." + b + " refused: its button is hidden", h.Run("call GameSlect." + b));
         Run(h, "wait 1");
-        Assert.False(panel.activeSelf);
         Assert.False(log.activeSelf);
+        Assert.Empty(GameScene.single.WordFinish);
 
         int coins = PlayerPrefs.GetInt("Totalcoin");
         Run(h, "call UnityInAppsIntegration.BuyProductID 0", "wait 2");

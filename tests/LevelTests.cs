@@ -19,10 +19,12 @@ public class LevelTests
         });
         if (coins >= 0) PlayerPrefs.SetInt("Totalcoin", coins);
         if (prefs != null) prefs();
+        Close(h);
         h.Run("call Theme_start.play");
         if (classic) {
             Close(h);
-            h.Run("call ThemesQiehuan.open");
+            h.Run("call GameSlect.pausebtn");
+            h.Run("call theme_Pause.Themebtn");
             h.Run("call ThemesQiehuan.slect 0");
             Assert.Contains("scene: Game", h.Run("call ThemesQiehuan.Theme_guan"));
         }
@@ -98,6 +100,7 @@ public class LevelTests
 
         h.Run("call GameSlect.pausebtn");
         Assert.Contains("scene: Start2", h.Run("call theme_Pause.quit"));
+        Close(h);
         h.Run("call Theme_start.play");
         Assert.Equal(grid, Grid(h));
         Assert.True(Found("SAT"));
@@ -322,6 +325,11 @@ public class LevelTests
         string dir = Play.NewDataDir();
         GameHost h = Level(1, dir: dir);
         Assert.Contains("popups: Pause", h.Run("key escape"));
+        string grid = Grid(h);
+        int coins = Coins;
+        Assert.Contains("GameSlect.hintbtn refused: its button is outside the open popup", h.Run("call GameSlect.hintbtn"));
+        Assert.Equal(grid, Grid(h));
+        Assert.Equal(coins, Coins);
         int sound = PlayerPrefs.GetInt("Sound");
         h.Run("call theme_Pause.sound");
         Assert.Equal(1 - sound, PlayerPrefs.GetInt("Sound"));
