@@ -41,7 +41,6 @@ public class Changelange : tanchuang {
         if (type != ShareClass.languageNow) {
             PlayerPrefs.SetInt ("language", type);
             ShareClass.languageNow = type;
-            ReadChapter.read();
         }
         backAction(transform);
     }

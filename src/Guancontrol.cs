@@ -14,6 +14,7 @@ public class Guancontrol : MonoBehaviour {
 
 	void Awake()
 	{
+		ReadChapter.read();
 
 		ShareClass.scen = "Guan";
 		

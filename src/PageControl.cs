@@ -11,6 +11,7 @@ public class PageControl : MonoBehaviour {
 
 	public Transform page;
 	void Awake(){
+		ReadChapter.read();
 		ReadChapter.packNow (-1);
 		ShareClass.zhepanl = zhepanl;
 		ShareClass.scen = "Page";

@@ -51,7 +51,6 @@ public class ThemesQiehuan : tanchuang {
 			ShareClass.Theme = type;
 			PlayerPrefs.SetInt ("Themetype", type);
 			if (type == 0) {
-				ReadChapter.read ();
 				PreLoading.instance.loadScene ("Game");
 			} else {
                 Theme_change.single.changeTheme(type);

@@ -21,6 +21,7 @@ public class theme_Guan : MonoBehaviour
 
     void Awake()
     {
+        ReadChapter.read();
         ShareClass.scen = "Guan2";
         ShareClass.zhepanl = zhepanl;
         title.text = ReadChapter.packname[ShareClass.Pack];

@@ -19,6 +19,7 @@ public class theme_pageControl : MonoBehaviour
 
     void Awake()
     {
+        ReadChapter.read();
         ReadChapter.packNow(-1);
         ShareClass.zhepanl = zhepanl;
         ShareClass.scen = "Page2";
