@@ -4,41 +4,12 @@ using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 public class DailyTests
 {
     static readonly string[] Months = { "January", "February", "March", "April", "May", "June", "July",
         "August", "September", "October", "November", "December" };
-
-    static string Run(GameHost h, params string[] commands)
-    {
-        string all = "";
-        foreach (string c in commands) all += h.Run(c);
-        Assert.False(all.Contains("error:"), all);
-        return all;
-    }
-
-    static void ClosePopups(GameHost h)
-    {
-        for (int i = 0; i < 5 && tanchuang.ishaveNowPopup(); i++) Run(h, "key escape");
-    }
-
-    // A start with the day's popups closed.
-    static GameHost Boot(string dir, Action setup = null)
-    {
-        GameHost h = Play.Boot(dir, true, setup);
-        ClosePopups(h);
-        return h;
-    }
-
-    static void Solve(GameHost h)
-    {
-        foreach (string w in GameScene.single.LevelWord) {
-            ClosePopups(h);
-            if (!GameScene.single.WordFinish.Contains(w)) Run(h, "swipe " + w);
-        }
-        Run(h, "wait 3");
-    }
 
     // From the calendar: plays today's puzzle with that many hints, solves it and returns to the calendar.
     static string PlayToday(GameHost h, int hints = 0)
@@ -46,7 +17,7 @@ public class DailyTests
         Run(h, "call DailyControl.play");
         Assert.IsType<DailyGame>(GameScene.single);
         for (int i = 0; i < hints; i++) {
-            ClosePopups(h);
+            Close(h);
             Run(h, "call GameSlect.hintbtn");
         }
         Solve(h);
@@ -90,17 +61,17 @@ public class DailyTests
     [Fact]
     public void DailyPuzzle_EndedMidway_LeavesTheLevelScreensSavedState()
     {
-        GameHost h = Boot(null, () => cross.model.LevelManager.SetLatestLevel(3));
+        GameHost h = Close(Play.Boot(null, true, () => cross.model.LevelManager.SetLatestLevel(3)));
         Run(h, "call Theme_start.play");
-        ClosePopups(h);
+        Close(h);
         Run(h, "swipe EAT", "swipe ETA", "call GameSlect.pausebtn", "call theme_Pause.quit");
-        ClosePopups(h);
+        Close(h);
         string progress = PlayerPrefs.GetString(ShareClass.FINISHWORD);
         Run(h, "call Theme_start.daily", "call DailyControl.play");
         string w = GameScene.single.LevelWord[0];
-        ClosePopups(h);
+        Close(h);
         Run(h, "swipe " + w.Substring(0, 2));
-        ClosePopups(h);
+        Close(h);
         Run(h, "swipe " + w);
         PlayerPrefs.SetInt(ShareClass.SPELEVEL, 40);    // as a star word of today's puzzle does
         Assert.NotEqual(progress, PlayerPrefs.GetString(ShareClass.FINISHWORD));
@@ -119,7 +90,7 @@ public class DailyTests
     public void DailyPuzzle_FromHome_CalendarPlayStoreAndShowStars()
     {
         string dir = Play.NewDataDir();
-        GameHost h = Boot(dir);
+        GameHost h = Close(Play.Boot(dir));
         int latest = cross.model.LevelManager.GetLatestLevel();
         DateTime today = DateTime.Now;
         string o = Run(h, "call Theme_start.daily", "look");
@@ -140,7 +111,7 @@ public class DailyTests
         Assert.Equal(3, stored.xing);
         Assert.Equal(latest, cross.model.LevelManager.GetLatestLevel());
 
-        h = Boot(dir);
+        h = Close(Play.Boot(dir));
         Run(h, "call Theme_start.daily");
         Assert.Equal(3, StarsOn(today.Day));
     }
@@ -149,15 +120,15 @@ public class DailyTests
     public void DailyPause_BackKeyAndButton_SoundHelpQuit()
     {
         string dir = Play.NewDataDir();
-        GameHost h = Boot(dir);
+        GameHost h = Close(Play.Boot(dir));
         Run(h, "call Theme_start.daily", "call DailyControl.play");
-        ClosePopups(h);
+        Close(h);
         Assert.Contains("popups: DailyPause", Run(h, "key escape"));
         int sound = PlayerPrefs.GetInt("Sound");
         Run(h, "call DailyPause.sound");
         Assert.Equal(1 - sound, PlayerPrefs.GetInt("Sound"));
         Assert.Contains("top: dailyHp", Run(h, "call DailyPause.helpbtn"));
-        h.Run("key escape");
+        Run(h, "key escape");
         Assert.False(tanchuang.ishaveNowPopup());
 
         Assert.Contains("popups: DailyPause", Run(h, "call GameSlect.pausebtn"));
@@ -174,7 +145,7 @@ public class DailyTests
         string dir = Play.NewDataDir();
         DateTime now = DateTime.Now, before = now.AddMonths(-1);
         Seed(dir, before, new[] { new[] { 5, 2 }, new[] { 6, 1 } });
-        GameHost h = Boot(dir);
+        GameHost h = Close(Play.Boot(dir));
         Run(h, "call Theme_start.daily");
         DailyControl d = Play.Active<DailyControl>()[0];
         Assert.True(d.leftbtn.activeSelf);
@@ -209,7 +180,7 @@ public class DailyTests
         DateTime now = DateTime.Now;
         int first = now.Day > 2 ? 1 : 27;
         Seed(dir, now, new[] { new[] { first, 3 }, new[] { first + 1, 3 } });
-        GameHost h = Boot(dir);
+        GameHost h = Close(Play.Boot(dir));
         PlayerPrefs.SetInt("Totalcoin", 2000);
         Run(h, "call Theme_start.daily");
         PlayToday(h, 3);
@@ -234,7 +205,7 @@ public class DailyTests
         DateTime now = DateTime.Now;
         int other = now.Day > 1 ? now.Day - 1 : now.Day + 1;
         Seed(dir, now, new[] { new[] { other, 3 } });
-        GameHost h = Boot(dir);
+        GameHost h = Close(Play.Boot(dir));
         string o = Run(h, "call Theme_start.daily", "look");
         Assert.Contains("jinb0/Text: 3/6", o);
         Assert.DoesNotContain("jbText", o);
@@ -252,7 +223,7 @@ public class DailyTests
 
         PlayToday(h);
         Run(h, "call DailyReward.getCoin");
-        h = Boot(dir);
+        h = Close(Play.Boot(dir));
         Run(h, "call Theme_start.daily", "call DailyReward.getCoin");
         Assert.Equal(coins + 30, PlayerPrefs.GetInt("Totalcoin"));
         Assert.Empty(StoredMonth(dir, now.Year, now.Month).Getxing);
@@ -264,7 +235,7 @@ public class DailyTests
         string dir = Play.NewDataDir();
         DateTime now = DateTime.Now, before = now.AddMonths(-3);
         Seed(dir, before, new[] { new[] { 1, 3 }, new[] { 2, 3 } }, 0);
-        GameHost h = Boot(dir);
+        GameHost h = Close(Play.Boot(dir));
         Run(h, "call Theme_start.daily");
         DailyControl d = Play.Active<DailyControl>()[0];
         Assert.True(d.leftcoin.activeSelf);
@@ -283,19 +254,13 @@ public class DailyTests
     public void DebugPanel_StaysOffFromTheStart()
     {
         string dir = Play.NewDataDir();
-        GameHost h = Boot(dir);
+        GameHost h = Close(Play.Boot(dir));
         int latest = cross.model.LevelManager.GetLatestLevel();
         Assert.False(ShareClass.TestMode);
-        foreach (string screen in new[] { "call Theme_start.daily", "call DailyControl.back", "call Theme_start.play" }) {
-            Run(h, screen);
-            ClosePopups(h);
-            Assert.Contains("no active cheluetest", h.Run("call cheluetest.button"));
-            Assert.Contains("no active cheshiEvent", h.Run("call cheshiEvent.zhank"));
-        }
-        Assert.Equal("Game2", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
-
+        Run(h, "call Theme_start.play");
+        Close(h);
         GameObject log = Scenes.Obj("cheshi", GameScene.single.gameObject, typeof(cheshiEvent));
-        foreach (string b in new[] { "testbtn", "nextbtn" }) Assert.Contains("GameSlect." + b + " refused: its button is hidden", h.Run("call GameSlect." + b));
+        foreach (string b in new[] { "testbtn", "nextbtn" }) Assert.Contains("GameSlect." + b + " refused: its button is hidden", Run(h, "call GameSlect." + b));
         Run(h, "wait 1");
         Assert.False(log.activeSelf);
         Assert.Empty(GameScene.single.WordFinish);

@@ -6,6 +6,7 @@ using System.Linq;
 using cross.model;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 public class LevelTests
 {
@@ -20,36 +21,23 @@ public class LevelTests
         if (coins >= 0) PlayerPrefs.SetInt("Totalcoin", coins);
         if (prefs != null) prefs();
         Close(h);
-        h.Run("call Theme_start.play");
+        Run(h, "call Theme_start.play");
         if (classic) {
             Close(h);
-            h.Run("call GameSlect.pausebtn");
-            h.Run("call theme_Pause.Themebtn");
-            h.Run("call ThemesQiehuan.slect 0");
-            Assert.Contains("scene: Game", h.Run("call ThemesQiehuan.Theme_guan"));
+            Run(h, "call GameSlect.pausebtn");
+            Run(h, "call theme_Pause.Themebtn");
+            Run(h, "call ThemesQiehuan.slect 0");
+            Assert.Contains("scene: Game", Run(h, "call ThemesQiehuan.Theme_guan"));
         }
         if (close) Close(h);
         return h;
     }
 
-    static void Close(GameHost h)
-    {
-        for (int i = 0; i < 6 && tanchuang.ishaveNowPopup(); i++) h.Run("key escape");
-        Assert.False(tanchuang.ishaveNowPopup());
-    }
-
     static string Grid(GameHost h)
     {
-        string look = h.Run("look");
+        string look = Run(h, "look");
         return look.Substring(look.IndexOf("grid:"));
     }
-
-    static string Keys(GameHost h)
-    {
-        return h.Run("look").Split('\n').First(l => l.StartsWith("keys:"));
-    }
-
-    static int Coins { get { return PlayerPrefs.GetInt("Totalcoin"); } }
 
     static string[] Words { get { return GameScene.single.LevelWord; } }
 
@@ -63,7 +51,7 @@ public class LevelTests
         bool moved = false;
         Action probe = () => { for (int i = 0; i < list.Count; i++) moved |= list[i].transform.localPosition.x != x0[i]; };
         EngineHost.Tick += probe;
-        try { h.Run(command); } finally { EngineHost.Tick -= probe; }
+        try { Run(h, command); } finally { EngineHost.Tick -= probe; }
         return moved;
     }
 
@@ -73,12 +61,12 @@ public class LevelTests
         foreach (bool classic in new[] { false, true }) {
             GameHost h = Level(1, -1, classic);
             string w = Words[0];
-            h.Run("swipe " + w);
+            Run(h, "swipe " + w);
             Assert.True(Found(w));
             Assert.Contains("  " + w + "  (found)", Grid(h));
-            if (classic) Assert.Contains("Valuebtn(Clone)/text: " + w[0], h.Run("look"));
+            if (classic) Assert.Contains("Valuebtn(Clone)/text: " + w[0], Run(h, "look"));
 
-            Assert.Contains("toast: Not a word of this level", h.Run("swipe " + w.Substring(0, 2)));
+            Assert.Contains("toast: Not a word of this level", Run(h, "swipe " + w.Substring(0, 2)));
             Assert.False(GameScene.single.xText.rect.gameObject.activeSelf);
 
             int found = GameScene.single.WordFinish.Count;
@@ -92,16 +80,16 @@ public class LevelTests
     {
         string dir = Play.NewDataDir();
         GameHost h = Level(5, 200, false, dir);
-        h.Run("swipe SAT");
-        h.Run("call GameSlect.hintbtn");
+        Run(h, "swipe SAT");
+        Run(h, "call GameSlect.hintbtn");
         string grid = Grid(h);
         Assert.Contains("(found)", grid);
         Assert.Contains("S***", grid);
 
-        h.Run("call GameSlect.pausebtn");
-        Assert.Contains("scene: Start2", h.Run("call theme_Pause.quit"));
+        Run(h, "call GameSlect.pausebtn");
+        Assert.Contains("scene: Start2", Run(h, "call theme_Pause.quit"));
         Close(h);
-        h.Run("call Theme_start.play");
+        Run(h, "call Theme_start.play");
         Assert.Equal(grid, Grid(h));
         Assert.True(Found("SAT"));
 
@@ -114,27 +102,27 @@ public class LevelTests
     public void BonusWordJoinsTheKeptListWhichOpensClosesAndIsPaidAtFinish()
     {
         GameHost h = Level(3, 0);
-        h.Run("swipe ETA");
+        Run(h, "swipe ETA");
         Assert.Equal("ETA", PlayerPrefs.GetString(ShareClass.EWKEY));
-        Assert.Contains("Canvas/ebtn/Ewordnum: 1", h.Run("look"));
-        Assert.Contains("toast: Already found", h.Run("swipe ETA"));
+        Assert.Contains("Canvas/ebtn/Ewordnum: 1", Run(h, "look"));
+        Assert.Contains("toast: Already found", Run(h, "swipe ETA"));
 
-        h.Run("call Epanl.dianji true");
-        string list = h.Run("look");
+        Run(h, "call Epanl.dianji true");
+        string list = Run(h, "look");
         Assert.Contains("Etextp(Clone)/text: ETA", list);
         Assert.Contains("Etextp(Clone)/cointext: +1", list);
-        h.Run("call Epanl.dianji false");
-        Assert.DoesNotContain("Etextp(Clone)/text: ETA", h.Run("look"));
+        Run(h, "call Epanl.dianji false");
+        Assert.DoesNotContain("Etextp(Clone)/text: ETA", Run(h, "look"));
 
-        h.Run("pause");
+        Run(h, "pause");
         h = Level(3, -1, false, GameHost.Current.DataDir);
-        h.Run("call Epanl.dianji true");
-        Assert.Contains("Etextp(Clone)/text: ETA", h.Run("look"));
-        h.Run("call Epanl.dianji false");
+        Run(h, "call Epanl.dianji true");
+        Assert.Contains("Etextp(Clone)/text: ETA", Run(h, "look"));
+        Run(h, "call Epanl.dianji false");
 
-        foreach (string w in Words) h.Run("swipe " + w);
-        h.Run("wait 5");
-        Assert.Contains("finishpanl(Clone)/BonusNumtext: +1", h.Run("look"));
+        foreach (string w in Words) Run(h, "swipe " + w);
+        Run(h, "wait 5");
+        Assert.Contains("finishpanl(Clone)/BonusNumtext: +1", Run(h, "look"));
         Assert.Equal(4, LevelManager.GetLatestLevel());
         Assert.Equal(1, Coins);
         Assert.False(PlayerPrefs.HasKey(ShareClass.EWKEY));
@@ -146,7 +134,7 @@ public class LevelTests
         GameHost h = Level(12);
         string before = Keys(h), after = before;
         for (int i = 0; i < 3 && after == before; i++) {
-            h.Run("call GameSlect.shuffle");
+            Run(h, "call GameSlect.shuffle");
             after = Keys(h);
         }
         Assert.NotEqual(before, after);
@@ -157,20 +145,20 @@ public class LevelTests
     public void HintShowsNextBlankLetterForCoinsOrALuckyHintElseOpensTheShop()
     {
         GameHost h = Level(5, 130, prefs: () => PlayerPrefs.SetInt("luckhint4_4", 1));
-        Assert.Contains("hintTran/Text: x1", h.Run("look"));
-        h.Run("call GameSlect.hintbtn");
+        Assert.Contains("hintTran/Text: x1", Run(h, "look"));
+        Run(h, "call GameSlect.hintbtn");
         Assert.Contains("S***", Grid(h));
         Assert.Equal(130, Coins);
         Assert.Equal(0, PlayerPrefs.GetInt("luckhint4_4"));
-        Assert.Contains("hintTran/Text: 60", h.Run("look"));
+        Assert.Contains("hintTran/Text: 60", Run(h, "look"));
 
-        h.Run("call GameSlect.hintbtn");
+        Run(h, "call GameSlect.hintbtn");
         Assert.StartsWith("grid:\n  S***\n  R__S", Grid(h));
         Assert.Equal(70, Coins);
-        h.Run("call GameSlect.hintbtn");
+        Run(h, "call GameSlect.hintbtn");
         Assert.Equal(10, Coins);
         string grid = Grid(h);
-        Assert.Contains("popups: shangc", h.Run("call GameSlect.hintbtn"));
+        Assert.Contains("popups: shangc", Run(h, "call GameSlect.hintbtn"));
         Assert.Equal(10, Coins);
         Assert.Equal(grid, Grid(h));
     }
@@ -185,14 +173,14 @@ public class LevelTests
         string dir = Play.NewDataDir();
         h = Level(16, 500, dir: dir, close: false);
         Assert.Equal("buyKeyYd", tanchuang.tcName);
-        h.Run("call GameSlect.Buykeybtn");
+        Run(h, "call GameSlect.Buykeybtn");
         Assert.False(tanchuang.ishaveNowPopup());
         Assert.Equal(400, Coins);
         string keys = Keys(h);
         foreach (string k in new[] { "B(3)", "D(4)", "A(5)", "E(5)", "R(5)" }) Assert.Contains(k, keys);
 
         foreach (string w in new[] { "BREAD", "BEARD", "BARE" }) {
-            h.Run("swipe " + w);
+            Run(h, "swipe " + w);
             Close(h);
         }
         Assert.Contains("B(0)", Keys(h));
@@ -233,18 +221,18 @@ public class LevelTests
         int word, cell = LoneCell(out word);
         string w = Words[word];
         int cost = w.Length >= 5 ? 20 : 15;
-        Assert.Contains("popups: DictionaryBuy", h.Run("call ValueParent[" + cell + "].onPointerClick"));
-        Assert.Contains("titleMsg: Do you want to know the word \"" + new string('★', w.Length) + "\" definition?", h.Run("look"));
-        h.Run("call DictionaryBuy.buy");
+        Assert.Contains("popups: DictionaryBuy", Run(h, "call ValueParent[" + cell + "].onPointerClick"));
+        Assert.Contains("titleMsg: Do you want to know the word \"" + new string('★', w.Length) + "\" definition?", Run(h, "look"));
+        Run(h, "call DictionaryBuy.buy");
         Assert.Equal(500 - cost, Coins);
-        string panel = h.Run("look");
+        string panel = Run(h, "look");
         Assert.Contains("dictionarypanl(Clone)/word: " + new string('★', w.Length), panel);
         Assert.Contains("Meaning/Wtext(Clone)/selftext: ", panel);
         Assert.True(LevelManager.GetWordMeaningProvider().IsWordMeaningFound(w));
         Close(h);
 
         h = Level(16, -1, dir: dir);
-        h.Run("call ValueParent[" + cell + "].onPointerClick");
+        Run(h, "call ValueParent[" + cell + "].onPointerClick");
         Assert.Equal("DictionaryPanl", tanchuang.nowPopup.GetType().Name);
         Assert.Equal(500 - cost, Coins);
     }
@@ -255,10 +243,10 @@ public class LevelTests
         foreach (bool classic in new[] { false, true }) {
             GameHost h = Level(5, 0, classic);
             Assert.StartsWith("grid:\n  ****\n  ___*", Grid(h));
-            h.Run("swipe STAR");
+            Run(h, "swipe STAR");
             Assert.True(Found("STAR"));
             Assert.Equal(4, Coins);
-            h.Run("swipe RATS");
+            Run(h, "swipe RATS");
             Assert.Equal(4, Coins);
         }
     }
@@ -268,15 +256,15 @@ public class LevelTests
     {
         GameHost h = Level(18, 150, prefs: () => PlayerPrefs.SetInt("hintyd", 1));
         int threshold = 5 * Words.Length;
-        for (int i = 1; i < threshold; i++) h.Run("swipe LE");
+        for (int i = 1; i < threshold; i++) Run(h, "swipe LE");
         Assert.False(tanchuang.ishaveNowPopup());
-        Assert.Contains("popups: Skiplevel", h.Run("swipe LE"));
-        Assert.Contains("skiplevel(Clone)/cointext: 100", h.Run("look"));
-        h.Run("call Skiplevel.skipbtn");
+        Assert.Contains("popups: Skiplevel", Run(h, "swipe LE"));
+        Assert.Contains("skiplevel(Clone)/cointext: 100", Run(h, "look"));
+        Run(h, "call Skiplevel.skipbtn");
         Assert.Equal(50, Coins);
         Assert.Equal(19, LevelManager.GetLatestLevel());
         Assert.Equal(19, ShareClass.guan);
-        Assert.Contains("Canvas/title: Level20", h.Run("look"));
+        Assert.Contains("Canvas/title: Level20", Run(h, "look"));
         Assert.Equal(0, PlayerPrefs.GetInt("skiplevelnum4_4"));
     }
 
@@ -286,35 +274,35 @@ public class LevelTests
         string dir = Play.NewDataDir();
         GameHost h = Level(0, dir: dir, close: false);
         Assert.Equal("huaciYd", tanchuang.tcName);
-        h.Run("swipe " + Words[0]);
+        Run(h, "swipe " + Words[0]);
         Assert.False(tanchuang.ishaveNowPopup());
         Assert.Equal(1, PlayerPrefs.GetInt("huaciyd"));
-        h.Run("pause");
+        Run(h, "pause");
         h = Level(0, dir: dir, close: false);
         Assert.False(tanchuang.ishaveNowPopup());
 
         h = Level(2);
-        h.Run("swipe " + Words[0].Substring(0, 2));
+        Run(h, "swipe " + Words[0].Substring(0, 2));
         Assert.Equal("hintyd", tanchuang.tcName);
         Close(h);
-        Assert.Contains("toast: ", h.Run("swipe " + Words[0].Substring(0, 2)));
+        Assert.Contains("toast: ", Run(h, "swipe " + Words[0].Substring(0, 2)));
         Assert.False(tanchuang.ishaveNowPopup());
 
         h = Level(9, prefs: () => PlayerPrefs.SetInt("hintyd", 1));
-        h.Run("swipe " + Words[0]);
+        Run(h, "swipe " + Words[0]);
         Assert.Equal("Dicyd", tanchuang.tcName);
-        h.Run("call ValueParent.onPointerClick");
+        Run(h, "call ValueParent.onPointerClick");
         Assert.Equal("DictionaryPanl", tanchuang.nowPopup.GetType().Name);
         Close(h);
-        h.Run("swipe " + Words[1]);
+        Run(h, "swipe " + Words[1]);
         Assert.False(tanchuang.ishaveNowPopup());
 
         dir = Play.NewDataDir();
         h = Level(30, dir: dir, close: false);
         Assert.Equal("hintyd", tanchuang.tcName);
-        Assert.Contains("Multext: ", h.Run("look"));
+        Assert.Contains("Multext: ", Run(h, "look"));
         Close(h);
-        h.Run("pause");
+        Run(h, "pause");
         h = Level(30, dir: dir, close: false);
         Assert.NotEqual("hintyd", tanchuang.tcName);
     }
@@ -324,28 +312,28 @@ public class LevelTests
     {
         string dir = Play.NewDataDir();
         GameHost h = Level(1, dir: dir);
-        Assert.Contains("popups: Pause", h.Run("key escape"));
+        Assert.Contains("popups: Pause", Run(h, "key escape"));
         string grid = Grid(h);
         int coins = Coins;
-        Assert.Contains("GameSlect.hintbtn refused: its button is outside the open popup", h.Run("call GameSlect.hintbtn"));
+        Assert.Contains("GameSlect.hintbtn refused: its button is outside the open popup", Run(h, "call GameSlect.hintbtn"));
         Assert.Equal(grid, Grid(h));
         Assert.Equal(coins, Coins);
         int sound = PlayerPrefs.GetInt("Sound");
-        h.Run("call theme_Pause.sound");
+        Run(h, "call theme_Pause.sound");
         Assert.Equal(1 - sound, PlayerPrefs.GetInt("Sound"));
-        h.Run("call theme_Pause.Help");
+        Run(h, "call theme_Pause.Help");
         Assert.Equal("theme_help", tanchuang.nowPopup.GetType().Name);
         Close(h);
-        h.Run("call GameSlect.pausebtn");
-        Assert.Contains("scene: Start2", h.Run("call theme_Pause.quit"));
+        Run(h, "call GameSlect.pausebtn");
+        Assert.Contains("scene: Start2", Run(h, "call theme_Pause.quit"));
 
         h = Level(1, classic: true, dir: dir);
-        h.Run("call GameSlect.pausebtn");
+        Run(h, "call GameSlect.pausebtn");
         Pause p = (Pause)tanchuang.nowPopup;
         Assert.Equal(1 - sound == 1, p.soundobj.activeSelf);
-        h.Run("call Pause.sound");
+        Run(h, "call Pause.sound");
         Assert.Equal(sound, PlayerPrefs.GetInt("Sound"));
-        Assert.Contains("scene: Guan", h.Run("call Pause.quit"));
+        Assert.Contains("scene: Guan", Run(h, "call Pause.quit"));
     }
 
     [Fact]
@@ -353,22 +341,22 @@ public class LevelTests
     {
         GameHost h = Level(1, 1000);
         int n = Words.Sum(w => w.Length);
-        for (int i = 0; i < n && GameScene.single.WordFinish.Count == 0; i++) h.Run("call GameSlect.hintbtn");
+        for (int i = 0; i < n && GameScene.single.WordFinish.Count == 0; i++) Run(h, "call GameSlect.hintbtn");
         string w0 = GameScene.single.WordFinish[0];
         Assert.Contains("  " + w0 + "  (found)", Grid(h));
-        foreach (string w in Words.Where(w => w != w0)) h.Run("swipe " + w);
-        h.Run("wait 5");
+        foreach (string w in Words.Where(w => w != w0)) Run(h, "swipe " + w);
+        Run(h, "wait 5");
         Assert.Equal(2, LevelManager.GetLatestLevel());
 
         h = Level(31, 1000);
-        Assert.Contains("mulhintTran/Text: 140", h.Run("look"));
+        Assert.Contains("mulhintTran/Text: 140", Run(h, "look"));
         int blanks = Grid(h).Count(c => c == '_' || c == '*');
-        h.Run("call Mulhint.mulhintbtn");
+        Run(h, "call Mulhint.mulhintbtn");
         Assert.Equal(860, Coins);
         Assert.Equal(31, PlayerPrefs.GetInt("mulhintLV"));
         Assert.False(Mulhint.single.mulhintTran.gameObject.activeSelf);
         Assert.True(blanks - Grid(h).Count(c => c == '_' || c == '*') >= 6);
-        h.Run("pause");
+        Run(h, "pause");
         Level(31, -1, dir: GameHost.Current.DataDir);
         Assert.False(Mulhint.single.mulhintTran.gameObject.activeSelf);
     }
@@ -377,17 +365,17 @@ public class LevelTests
     public void SkipOfferNeedsFiveLettersKeepsItsCountAndSendsThePoorToTheShop()
     {
         GameHost h = Level(5, prefs: () => PlayerPrefs.SetInt("hintyd", 1));
-        for (int i = 0; i < 4 * Words.Length; i++) h.Run("swipe ST");
+        for (int i = 0; i < 4 * Words.Length; i++) Run(h, "swipe ST");
         Assert.False(tanchuang.ishaveNowPopup());
 
         string dir = Play.NewDataDir();
         h = Level(18, 50, dir: dir, prefs: () => PlayerPrefs.SetInt("hintyd", 1));
         int threshold = 5 * Words.Length;
-        for (int i = 1; i < threshold; i++) h.Run("swipe LE");
-        h.Run("pause");
+        for (int i = 1; i < threshold; i++) Run(h, "swipe LE");
+        Run(h, "pause");
         h = Level(18, -1, dir: dir);
-        Assert.Contains("popups: Skiplevel", h.Run("swipe LE"));
-        h.Run("call Skiplevel.skipbtn");
+        Assert.Contains("popups: Skiplevel", Run(h, "swipe LE"));
+        Run(h, "call Skiplevel.skipbtn");
         Assert.Equal("theme_shangc", tanchuang.nowPopup.GetType().Name);
         Assert.Equal(50, Coins);
         Assert.Equal(18, LevelManager.GetLatestLevel());
@@ -399,16 +387,16 @@ public class LevelTests
         GameHost h = Level(16, 1000);
         int word, cell = LoneCell(out word);
         string w = Words[word];
-        while (GameScene.single.Wordv[word].Count(v => v.Vtype != 0) < 2) h.Run("call GameSlect.hintbtn");
+        while (GameScene.single.Wordv[word].Count(v => v.Vtype != 0) < 2) Run(h, "call GameSlect.hintbtn");
         int blanks = GameScene.single.Wordv[word].Count(v => v.Vtype == 0);
         char[] shown = w.ToCharArray();
         for (int i = 0; i < w.Length; i++) if (GameScene.single.Wordv[word][i].Vtype == 0) shown[i] = '★';
         PlayerPrefs.SetInt("Totalcoin", 5);
-        h.Run("call ValueParent[" + cell + "].onPointerClick");
-        string look = h.Run("look");
+        Run(h, "call ValueParent[" + cell + "].onPointerClick");
+        string look = Run(h, "look");
         Assert.Contains("word \"" + new string(shown) + "\" definition", look);
         Assert.Contains("dictionarybuy(Clone)/coin: " + new[] { 10, 10, 10, 15, 15, 20, 20, 25 }[blanks], look);
-        h.Run("call DictionaryBuy.buy");
+        Run(h, "call DictionaryBuy.buy");
         Assert.Equal("theme_shangc", tanchuang.nowPopup.GetType().Name);
         Assert.Equal(5, Coins);
         Assert.False(LevelManager.GetWordMeaningProvider().IsWordMeaningFound(w));
@@ -419,7 +407,7 @@ public class LevelTests
     {
         GameHost h = Level(17, 50, prefs: () => PlayerPrefs.SetInt("buykeyyd4_6", 16));
         Assert.True(GameScene.single.buykeyobj.interactable);
-        Assert.Contains("popups: shangc", h.Run("call GameSlect.Buykeybtn"));
+        Assert.Contains("popups: shangc", Run(h, "call GameSlect.Buykeybtn"));
         Assert.Equal(50, Coins);
         Assert.DoesNotContain("(", Keys(h));
         Assert.True(GameScene.single.buykeyobj.interactable);

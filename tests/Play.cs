@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using StubServer;
 using UnityEngine;
 using Xunit;
@@ -43,10 +44,49 @@ public static class Play
         return found;
     }
 
-    /// Boots from Splash to the home screen; dataDir null gives a new, empty data folder.
-    public static GameHost Boot(string dataDir = null, bool withServer = true, Action setup = null)
+    /// Boots from Splash to the home screen (failing on an engine error of the boot); dataDir null gives a
+    /// new, empty data folder; url another server than the stand-in serving the bundled config.
+    public static GameHost Boot(string dataDir = null, bool withServer = true, Action setup = null, string url = null)
     {
         UnityEngine.Purchasing.StandInStore.Checkout = null;
-        return GameHost.Start(dataDir ?? NewDataDir(), withServer ? ServerUrl : null, null, setup);
+        GameHost h = GameHost.Start(dataDir ?? NewDataDir(), url ?? (withServer ? ServerUrl : null), null, setup);
+        Assert.DoesNotContain("error:", h.StartOutput);
+        return h;
+    }
+
+    /// Runs the commands as a player; fails when the run printed an engine error ("error:").
+    public static string Run(GameHost h, params string[] commands)
+    {
+        string all = "";
+        foreach (string c in commands) all += h.Run(c);
+        Assert.DoesNotContain("error:", all);
+        return all;
+    }
+
+    /// The open popups (gift, daily box, offers, guides) close one by one with the back key.
+    public static GameHost Close(GameHost h)
+    {
+        for (int i = 0; i < 6 && tanchuang.ishaveNowPopup(); i++) Run(h, "key escape");
+        Assert.False(tanchuang.ishaveNowPopup());
+        return h;
+    }
+
+    /// Swipes every word of the level on screen not yet found, closing the popups before each; returns what that printed.
+    public static string Solve(GameHost h)
+    {
+        string all = "";
+        foreach (string w in GameScene.single.LevelWord.ToArray()) {
+            Close(h);
+            if (!GameScene.single.WordFinish.Contains(w)) all += Run(h, "swipe " + w);
+        }
+        return all + Run(h, "wait 6");
+    }
+
+    public static int Coins { get { return PlayerPrefs.GetInt("Totalcoin"); } }
+
+    /// The wheel's keys as look shows them, clockwise from the top (e.g. "keys: T C A").
+    public static string Keys(GameHost h)
+    {
+        return Run(h, "look").Split('\n').First(l => l.StartsWith("keys:"));
     }
 }

@@ -9,13 +9,12 @@ using cross.model;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
+using static Play;
 
 public class RewardTests
 {
     const string LatestKey = "cross_model_manager_LevelManager_LatestLevel_us";
     const string Receipt = @"{""Payload"":""{\""json\"":\""{}\"",\""signature\"":\""c2ln\""}""}";
-
-    static int Coins { get { return PlayerPrefs.GetInt("Totalcoin"); } }
 
     static string Day(int offset) { return DateTime.Now.AddDays(offset).ToShortDateString(); }
 
@@ -40,22 +39,14 @@ public class RewardTests
         PlayerPrefs.SetInt("buykeyyd4_6", 1);
     }
 
-    // Swipes every word of the level on screen; returns what that printed.
-    static string Solve(GameHost h)
-    {
-        StringBuilder s = new StringBuilder();
-        foreach (string w in GameScene.single.LevelWord.ToArray()) s.Append(h.Run("swipe " + w));
-        return s.Append(h.Run("wait 6")).ToString();
-    }
-
     [Fact]
     public void FinishingALevelAdvancesPaysBonusAndAPackEndOpensTheChapterSpin()
     {
         GameHost h = Boot(3);
-        h.Run("call Theme_start.play");
+        Run(h, "call Theme_start.play");
         int before = Coins;
-        string swiped = h.Run("swipe ETA") + Solve(h);
-        string look = h.Run("look");
+        string swiped = Run(h, "swipe ETA") + Solve(h);
+        string look = Run(h, "look");
         Assert.Contains("popups: finishpanl", look);
         Assert.Equal(4, LevelManager.GetLatestLevel());
         Assert.Contains("finishpanl(Clone)/suyenumText: +1", look);
@@ -65,15 +56,15 @@ public class RewardTests
         Assert.Contains("finishpanl(Clone)/BonusNumtext: +" + (Coins - before), look);
         Assert.Contains("nextT: Next", look);
 
-        h.Run("call finishparent.next");
-        Assert.Contains("Canvas/title: Level5", h.Run("look"));
+        Run(h, "call finishparent.next");
+        Assert.Contains("Canvas/title: Level5", Run(h, "look"));
         Solve(h);
         Assert.Equal(5, LevelManager.GetLatestLevel());
-        Assert.Contains("nextT: Chapter Reward", h.Run("look"));
-        Assert.Contains("(top: choujiang)", h.Run("call finishparent.next"));
+        Assert.Contains("nextT: Chapter Reward", Run(h, "look"));
+        Assert.Contains("(top: choujiang)", Run(h, "call finishparent.next"));
         int spun = Coins;
-        h.Run("call choujiang.spin");
-        h.Run("wait 8");
+        Run(h, "call choujiang.spin");
+        Run(h, "wait 8");
         Assert.InRange(Coins - spun, 20, 30);
     }
 
@@ -82,19 +73,19 @@ public class RewardTests
     {
         GameHost h = Boot();
         Assert.True(AndroidDevice.BannerVisible);
-        string shop = h.Run("call shangcParent.shangcbtn false") + h.Run("look");
+        string shop = Run(h, "call shangcParent.shangcbtn false") + Run(h, "look");
         Assert.Contains("popups: shangc", shop);
         Assert.Contains("extra0: 10% Extra", shop);
         Assert.Contains("spMoney: $ ", shop);
 
         int before = Coins;
-        Assert.Contains("declined (unpaid)", h.Run("call shangcParent.buyAction 2"));
+        Assert.Contains("declined (unpaid)", Run(h, "call shangcParent.buyAction 2"));
         Assert.Equal(before, Coins);
         Assert.Equal(0, PlayerPrefs.GetInt("hsales"));
 
         StandInStore.Checkout = p => Receipt;
-        h.Run("call shangcParent.shangcbtn false");
-        string paid = h.Run("call shangcParent.buyAction 2") + h.Run("wait 3");
+        Run(h, "call shangcParent.shangcbtn false");
+        string paid = Run(h, "call shangcParent.buyAction 2") + Run(h, "wait 3");
         Assert.Contains(": paid", paid);
         Assert.Equal(before + 1375, Coins);
         Assert.Equal(3, PlayerPrefs.GetInt("hsales"));
@@ -106,13 +97,13 @@ public class RewardTests
     public void SpecialOfferShowsItsCountdownAndBuysThroughBilling()
     {
         GameHost h = Boot(4);
-        Assert.Matches(@"Canvas/Special/timeText: 59:\d\d", h.Run("look"));
-        string offer = h.Run("call Special.btn") + h.Run("look");
+        Assert.Matches(@"Canvas/Special/timeText: 59:\d\d", Run(h, "look"));
+        string offer = Run(h, "call Special.btn") + Run(h, "look");
         Assert.Contains("popups: Spesale", offer);
         Assert.Matches(@"spesale\(Clone\)/timeText: 59:\d\d", offer);
         Assert.Contains("nowM: $ 1.99", offer);
         int before = Coins;
-        string buy = h.Run("call Spesale.buy");
+        string buy = Run(h, "call Spesale.buy");
         Assert.Contains("[store] purchase com.word.find.connect.crossword.scapes.puzzle.spsale2: declined (unpaid)", buy);
         Assert.Equal(before, Coins);
     }
@@ -121,18 +112,18 @@ public class RewardTests
     public void VideoForCoinsPaysAndKeepsItsCounterAndCooldown()
     {
         GameHost h = Boot();
-        Assert.Contains("Canvas/Adbtn/timetext: Free Coins", h.Run("look"));
+        Assert.Contains("Canvas/Adbtn/timetext: Free Coins", Run(h, "look"));
         int before = Coins;
-        Assert.Contains("jianglipanl", h.Run("call Adbtn.jili"));
-        h.Run("call jilijiangli.getjilicoin");
+        Assert.Contains("jianglipanl", Run(h, "call Adbtn.jili"));
+        Run(h, "call jilijiangli.getjilicoin");
         Assert.Equal(before + chelue.freecoin, Coins);
         Assert.Equal(1, PlayerPrefs.GetInt("jilibofangnum"));
-        Assert.Matches(@"Canvas/Adbtn/timetext: [0-5]\d:\d\d", h.Run("look"));
+        Assert.Matches(@"Canvas/Adbtn/timetext: [0-5]\d:\d\d", Run(h, "look"));
 
         h = Play.Boot(h.DataDir);
-        Assert.Matches(@"Canvas/Adbtn/timetext: [0-5]\d:\d\d", h.Run("look"));
-        Assert.Contains("jilitishi", h.Run("call Adbtn.jili"));
-        h.Run("call jilitishi.OKbtn");
+        Assert.Matches(@"Canvas/Adbtn/timetext: [0-5]\d:\d\d", Run(h, "look"));
+        Assert.Contains("jilitishi", Run(h, "call Adbtn.jili"));
+        Run(h, "call jilitishi.OKbtn");
         Assert.Equal(1, PlayerPrefs.GetInt("jilibofangnum"));
         Assert.Equal(before + chelue.freecoin, Coins);
     }
@@ -142,14 +133,14 @@ public class RewardTests
     {
         GameHost h = Boot(11);
         Assert.Contains("[ad] banner shown", h.StartOutput);
-        Assert.Contains("freepanl(Clone)/title: Remove Ads", h.Run("call Theme_start.play") + h.Run("look"));
-        Assert.Contains("(top: theme_shangc)", h.Run("call Freepanl.buyads"));
-        string free = h.Run("call shangcParent.back") + h.Run("look");
+        Assert.Contains("freepanl(Clone)/title: Remove Ads", Run(h, "call Theme_start.play") + Run(h, "look"));
+        Assert.Contains("(top: theme_shangc)", Run(h, "call Freepanl.buyads"));
+        string free = Run(h, "call shangcParent.back") + Run(h, "look");
         Assert.Contains("(top: Freepanl)", free);
         Assert.Contains("freepanl(Clone)/content: Watch a video to get " + chelue.freecoin + " coins.", free);
         int before = Coins;
-        Assert.Contains("jianglipanl", h.Run("call Freepanl.jilibtn"));
-        h.Run("call jilijiangli.getjilicoin");
+        Assert.Contains("jianglipanl", Run(h, "call Freepanl.jilibtn"));
+        Run(h, "call jilijiangli.getjilicoin");
         Assert.Equal(before + chelue.freecoin, Coins);
     }
 
@@ -157,10 +148,10 @@ public class RewardTests
     public void RemoveAdsOfferStopsAfterItsConfiguredPopupTimes()
     {
         GameHost h = Boot(11, () => PlayerPrefs.SetInt("removePopTimes", 3));
-        Assert.Contains("Remove Ads", h.Run("call Theme_start.play") + h.Run("look"));
+        Assert.Contains("Remove Ads", Run(h, "call Theme_start.play") + Run(h, "look"));
         Assert.Equal(4, PlayerPrefs.GetInt("removePopTimes"));
         h = Boot(11, () => PlayerPrefs.SetInt("removePopTimes", 4));
-        Assert.DoesNotContain("Remove Ads", h.Run("call Theme_start.play") + h.Run("look"));
+        Assert.DoesNotContain("Remove Ads", Run(h, "call Theme_start.play") + Run(h, "look"));
     }
 
     [Fact]
@@ -169,13 +160,13 @@ public class RewardTests
         GameHost h = Boot(0, () => PlayerPrefs.DeleteKey("date"));
         Assert.Contains("popups: box7", h.StartOutput);
         int before = Coins;
-        h.Run("call box7day.sign");
-        h.Run("wait 3");
+        Run(h, "call box7day.sign");
+        Run(h, "wait 3");
         Assert.Equal(before + 30, Coins);
         Assert.Equal(1, PlayerPrefs.GetInt("serialday4_7"));
-        Assert.Contains("box7day.sign refused: its button is not interactable", h.Run("call box7day.sign"));
+        Assert.Contains("box7day.sign refused: its button is not interactable", Run(h, "call box7day.sign"));
         Assert.Equal(before + 30, Coins);
-        h.Run("call box7day.guan");
+        Run(h, "call box7day.guan");
 
         h = Play.Boot(h.DataDir);
         Assert.DoesNotContain("box7", h.StartOutput);
@@ -184,8 +175,8 @@ public class RewardTests
         h = Play.Boot(h.DataDir);
         Assert.Contains("popups: box7", h.StartOutput);
         before = Coins;
-        h.Run("call box7day.sign");
-        h.Run("wait 3");
+        Run(h, "call box7day.sign");
+        Run(h, "wait 3");
         Assert.Equal(before + 40, Coins);
         Assert.Equal(2, PlayerPrefs.GetInt("serialday4_7"));
 
@@ -193,8 +184,8 @@ public class RewardTests
         h = Play.Boot(h.DataDir);
         Assert.Contains("popups: box7", h.StartOutput);
         before = Coins;
-        h.Run("call box7day.sign");
-        h.Run("wait 3");
+        Run(h, "call box7day.sign");
+        Run(h, "wait 3");
         Assert.Equal(before + 30, Coins);
         Assert.Equal(1, PlayerPrefs.GetInt("serialday4_7"));
     }
@@ -207,16 +198,16 @@ public class RewardTests
         File.WriteAllText(Path.Combine(dir, "WordConfig"), config.Replace("\"Test_India_HintDiscount_V4_6\": 20200101", "\"Test_India_HintDiscount_V4_6\": 20991231"));
         GameHost h = Boot(0, () => { PlayerPrefs.DeleteKey("date"); PlayerPrefs.SetInt(ShareClass.DISCOUNTTYPE4_6, 1); }, dir, false);
         Assert.Contains("popups: Discount", h.StartOutput);
-        Assert.Contains("box7", h.Run("call Discount.guan"));
+        Assert.Contains("box7", Run(h, "call Discount.guan"));
 
         h = Boot(30, Seen);
-        h.Run("call Theme_start.play");
+        Run(h, "call Theme_start.play");
         Solve(h);
         Assert.True(((finishparent)tanchuang.nowPopup).luckyw.activeSelf);
         PlayerPrefs.SetInt("Totalcoin", 100);
-        Assert.Contains("LuckyWheel", h.Run("call finishparent.luckopen"));
-        h.Run("call LuckyWheel.spin");
-        h.Run("wait 6");
+        Assert.Contains("LuckyWheel", Run(h, "call finishparent.luckopen"));
+        Run(h, "call LuckyWheel.spin");
+        Run(h, "wait 6");
         Assert.Equal(1, PlayerPrefs.GetInt("luckywheeltotal"));
         int prizes = PlayerPrefs.GetInt(ShareClass.LUCKDEFINE) + PlayerPrefs.GetInt(ShareClass.LUCKHINT) + PlayerPrefs.GetInt(ShareClass.LUCKLETTERHINT);
         int coins = Coins - 50;
@@ -228,10 +219,10 @@ public class RewardTests
     {
         GameHost h = Play.Boot();
         Assert.Contains("popups: GiftPanl", h.StartOutput);
-        h.Run("call giftPanl.giftbtn");
+        Run(h, "call giftPanl.giftbtn");
         Assert.Equal(200, Coins);
         h = Play.Boot(h.DataDir);
-        Assert.DoesNotContain("GiftPanl", h.StartOutput + h.Run("look"));
+        Assert.DoesNotContain("GiftPanl", h.StartOutput + Run(h, "look"));
         Assert.Equal(200, Coins);
     }
 
@@ -239,9 +230,9 @@ public class RewardTests
     public void FiveStarsOpenTheStoreLink()
     {
         GameHost h = Boot(5);
-        Assert.Contains("Rate", h.Run("call Theme_start.play"));
-        h.Run("call rate.onStarClick5");
-        h.Run("call rate.ratebtn");
+        Assert.Contains("Rate", Run(h, "call Theme_start.play"));
+        Run(h, "call rate.onStarClick5");
+        Run(h, "call rate.ratebtn");
         Assert.Contains("market://details?id=com.example.wordgame", EngineHost.Opened);
         Assert.Equal(1, PlayerPrefs.GetInt("rted"));
     }
@@ -250,7 +241,7 @@ public class RewardTests
     public void PauseSchedulesTheConfiguredReminders()
     {
         GameHost h = Boot();
-        h.Run("pause");
+        Run(h, "pause");
         int[] days = NotificationManager.Scheduled.Select(n => (int)Math.Floor((n.Delay.TotalHours + 5) / 24)).ToArray();
         Assert.Equal(new[] { 1, 2, 3, 7 }, days);
         Assert.All(NotificationManager.Scheduled, n => Assert.False(string.IsNullOrEmpty(n.Message)));
@@ -260,14 +251,14 @@ public class RewardTests
     public void InterstitialShowsEverySecondLevelFromTheConfiguredOneAndNeverForPayers()
     {
         GameHost h = Boot(3, () => PlayerPrefs.SetInt("rted", 1));
-        h.Run("call Theme_start.play");
+        Run(h, "call Theme_start.play");
         Assert.DoesNotContain("interstitial shown", Solve(h));
-        h.Run("call finishparent.next");
+        Run(h, "call finishparent.next");
         Assert.Contains("[ad] interstitial shown", Solve(h));
-        h.Run("call finishparent.next");
-        h.Run("call choujiang.guanb");
+        Run(h, "call finishparent.next");
+        Run(h, "call choujiang.guanb");
         Assert.DoesNotContain("interstitial shown", Solve(h));
-        h.Run("call finishparent.next");
+        Run(h, "call finishparent.next");
         PlayerPrefs.SetInt("hsales", 1);
         Assert.DoesNotContain("interstitial shown", Solve(h));
 
@@ -280,49 +271,49 @@ public class RewardTests
     public void VideoCapHidesFreeCoinsUntilANewDayResetsTheCount()
     {
         GameHost h = Boot(0, () => { PlayerPrefs.SetInt("jilibofangnum", 10); PlayerPrefs.SetInt("drdata", 0); });
-        Assert.DoesNotContain("Canvas/Adbtn", h.Run("look"));
+        Assert.DoesNotContain("Canvas/Adbtn", Run(h, "look"));
         Assert.Equal(10, PlayerPrefs.GetInt("jilibofangnum"));
 
         PlayerPrefs.SetInt("drdata", -1);
         h = Play.Boot(h.DataDir);
         Assert.Equal(0, PlayerPrefs.GetInt("jilibofangnum"));
-        Assert.Contains("Canvas/Adbtn/timetext: Free Coins", h.Run("look"));
+        Assert.Contains("Canvas/Adbtn/timetext: Free Coins", Run(h, "look"));
     }
 
     [Fact]
     public void SpecialOfferWaitsForLevel4OnInstallDayAndCountsFromItsStoredStart()
     {
         GameHost h = Boot(3);
-        Assert.DoesNotContain("Canvas/Special", h.Run("look"));
+        Assert.DoesNotContain("Canvas/Special", Run(h, "look"));
 
         PlayerPrefs.SetInt(LatestKey, 4);
         PlayerPrefs.SetString("sctime", DateTime.Now.AddMinutes(-30).ToString("yyyy-MM-dd HH:mm:ss"));
         h = Play.Boot(h.DataDir);
-        Assert.Matches(@"Canvas/Special/timeText: (29|30):\d\d", h.Run("look"));
+        Assert.Matches(@"Canvas/Special/timeText: (29|30):\d\d", Run(h, "look"));
 
         PlayerPrefs.SetString("sctime", DateTime.Now.AddMinutes(-61).ToString("yyyy-MM-dd HH:mm:ss"));
         PlayerPrefs.SetString("speDate", Day(1));
         h = Play.Boot(h.DataDir);
-        Assert.DoesNotContain("Canvas/Special", h.Run("look"));
+        Assert.DoesNotContain("Canvas/Special", Run(h, "look"));
     }
 
     [Fact]
     public void FewerStarsOnlyMarkRatedAndSuggestionMailsSupport()
     {
         GameHost h = Boot(5);
-        Assert.Contains("Rate", h.Run("call Theme_start.play"));
-        h.Run("call rate.onStarClick3");
-        h.Run("call rate.ratebtn");
+        Assert.Contains("Rate", Run(h, "call Theme_start.play"));
+        Run(h, "call rate.onStarClick3");
+        Run(h, "call rate.ratebtn");
         Assert.Empty(EngineHost.Opened);
         Assert.Equal(1, PlayerPrefs.GetInt("rted"));
 
         PlayerPrefs.SetInt(LatestKey, 15);
         h = Play.Boot(h.DataDir);
-        Assert.DoesNotContain("Rate", h.Run("call Theme_start.play"));
+        Assert.DoesNotContain("Rate", Run(h, "call Theme_start.play"));
 
         h = Boot(5);
-        h.Run("call Theme_start.play");
-        string mail = h.Run("call rate.Suggestion") + h.Run("look");
+        Run(h, "call Theme_start.play");
+        string mail = Run(h, "call rate.Suggestion") + Run(h, "look");
         Assert.Contains("popups: none", mail);
         Assert.Single(AndroidDevice.Sent);
         Assert.Empty(EngineHost.Opened);
@@ -332,7 +323,7 @@ public class RewardTests
     public void NoRemindersWhenOnlyTheLastLevelsRemain()
     {
         GameHost h = Boot(41);
-        h.Run("pause");
+        Run(h, "pause");
         Assert.Empty(NotificationManager.Scheduled);
     }
 
@@ -340,14 +331,14 @@ public class RewardTests
     public void LuckyWheelNeedsLevel30AndEnoughCoins()
     {
         GameHost h = Boot(29, Seen);
-        h.Run("call Theme_start.play");
+        Run(h, "call Theme_start.play");
         Solve(h);
         Assert.False(((finishparent)tanchuang.nowPopup).luckyw.activeSelf);
-        h.Run("call finishparent.next");
+        Run(h, "call finishparent.next");
         Solve(h);
         PlayerPrefs.SetInt("Totalcoin", 49);
-        h.Run("call finishparent.luckopen");
-        h.Run("call LuckyWheel.spin");
+        Run(h, "call finishparent.luckopen");
+        Run(h, "call LuckyWheel.spin");
         Assert.Equal(49, Coins);
         Assert.Equal(0, PlayerPrefs.GetInt("luckywheeltotal"));
         Assert.IsType<LuckyWheel>(tanchuang.nowPopup);
@@ -359,8 +350,8 @@ public class RewardTests
         GameHost h = Boot(0, () => { PlayerPrefs.SetString("date", Day(-1)); PlayerPrefs.SetInt("serialday4_7", 6); });
         Assert.Contains("popups: box7", h.StartOutput);
         int before = Coins;
-        h.Run("call box7day.sign");
-        h.Run("wait 3");
+        Run(h, "call box7day.sign");
+        Run(h, "wait 3");
         Assert.Equal(before + 120, Coins);
         Assert.Equal(0, PlayerPrefs.GetInt("serialday4_7"));
     }
@@ -369,15 +360,15 @@ public class RewardTests
     public void AVideoAfterTheChapterSpinDoublesItInsteadOfOpeningTheRewardPopup()
     {
         GameHost h = Boot(4);
-        h.Run("call Theme_start.play");
+        Run(h, "call Theme_start.play");
         Solve(h);
-        h.Run("call finishparent.next");
+        Run(h, "call finishparent.next");
         int before = Coins;
-        h.Run("call choujiang.spin");
-        string offer = h.Run("wait 6") + h.Run("look");
+        Run(h, "call choujiang.spin");
+        string offer = Run(h, "wait 6") + Run(h, "look");
         int won = Coins - before;
         Assert.Contains("shipText: x2 Bonus", offer);
-        string video = h.Run("call choujiang.spin") + h.Run("wait 3");
+        string video = Run(h, "call choujiang.spin") + Run(h, "wait 3");
         Assert.DoesNotContain("jianglipanl", video);
         Assert.Equal(before + 2 * won, Coins);
         Assert.Null(choujiang.cj);
@@ -387,9 +378,9 @@ public class RewardTests
     public void WhenTheCooldownRunsOutTheWaitingPromptPlaysTheVideo()
     {
         GameHost h = Boot(0, () => PlayerPrefs.SetString("Freetime", DateTime.Now.AddSeconds(10).ToString("yyyy-MM-dd HH:mm:ss")));
-        Assert.Contains("jilitishi", h.Run("call Adbtn.jili"));
-        h.Run("wait 10");
-        Assert.Contains("jianglipanl", h.Run("call jilitishi.OKbtn"));
+        Assert.Contains("jilitishi", Run(h, "call Adbtn.jili"));
+        Run(h, "wait 10");
+        Assert.Contains("jianglipanl", Run(h, "call jilitishi.OKbtn"));
         Assert.Equal(1, PlayerPrefs.GetInt("jilibofangnum"));
     }
 }
