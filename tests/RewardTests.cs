@@ -19,7 +19,7 @@ public class RewardTests
     static string Day(int offset) { return DateTime.Now.AddDays(offset).ToShortDateString(); }
 
     // A returning player: welcome gift taken, today's box opened, at the given latest level.
-    static GameHost Boot(int latest = 0, Action prefs = null, string dir = null, bool withServer = true)
+    static GameHost ReturningPlayer(int latest = 0, Action prefs = null, string dir = null, bool withServer = true)
     {
         return Play.Boot(dir, withServer, () => {
             PlayerPrefs.SetString("word.firstopen", "done");
@@ -42,7 +42,7 @@ public class RewardTests
     [Fact]
     public void FinishingALevelAdvancesPaysBonusAndAPackEndOpensTheChapterSpin()
     {
-        GameHost h = Boot(3);
+        GameHost h = ReturningPlayer(3);
         Run(h, "call Theme_start.play");
         int before = Coins;
         string swiped = Run(h, "swipe ETA") + Solve(h);
@@ -71,7 +71,7 @@ public class RewardTests
     [Fact]
     public void CoinShopDeclinesUnpaidAndAPaidPurchaseCreditsHidesBannerAndFlagsTheRefusedReceipt()
     {
-        GameHost h = Boot();
+        GameHost h = ReturningPlayer();
         Assert.True(AndroidDevice.BannerVisible);
         string shop = Run(h, "call shangcParent.shangcbtn false") + Run(h, "look");
         Assert.Contains("popups: shangc", shop);
@@ -96,7 +96,7 @@ public class RewardTests
     [Fact]
     public void SpecialOfferShowsItsCountdownAndBuysThroughBilling()
     {
-        GameHost h = Boot(4);
+        GameHost h = ReturningPlayer(4);
         Assert.Matches(@"Canvas/Special/timeText: 59:\d\d", Run(h, "look"));
         string offer = Run(h, "call Special.btn") + Run(h, "look");
         Assert.Contains("popups: Spesale", offer);
@@ -111,7 +111,7 @@ public class RewardTests
     [Fact]
     public void VideoForCoinsPaysAndKeepsItsCounterAndCooldown()
     {
-        GameHost h = Boot();
+        GameHost h = ReturningPlayer();
         Assert.Contains("Canvas/Adbtn/timetext: Free Coins", Run(h, "look"));
         int before = Coins;
         Assert.Contains("jianglipanl", Run(h, "call Adbtn.jili"));
@@ -131,7 +131,7 @@ public class RewardTests
     [Fact]
     public void RemoveAdsOfferOpensTheShopThenTheFreeCoinsPanel()
     {
-        GameHost h = Boot(11);
+        GameHost h = ReturningPlayer(11);
         Assert.Contains("[ad] banner shown", h.StartOutput);
         Assert.Contains("freepanl(Clone)/title: Remove Ads", Run(h, "call Theme_start.play") + Run(h, "look"));
         Assert.Contains("(top: theme_shangc)", Run(h, "call Freepanl.buyads"));
@@ -147,17 +147,17 @@ public class RewardTests
     [Fact]
     public void RemoveAdsOfferStopsAfterItsConfiguredPopupTimes()
     {
-        GameHost h = Boot(11, () => PlayerPrefs.SetInt("removePopTimes", 3));
+        GameHost h = ReturningPlayer(11, () => PlayerPrefs.SetInt("removePopTimes", 3));
         Assert.Contains("Remove Ads", Run(h, "call Theme_start.play") + Run(h, "look"));
         Assert.Equal(4, PlayerPrefs.GetInt("removePopTimes"));
-        h = Boot(11, () => PlayerPrefs.SetInt("removePopTimes", 4));
+        h = ReturningPlayer(11, () => PlayerPrefs.SetInt("removePopTimes", 4));
         Assert.DoesNotContain("Remove Ads", Run(h, "call Theme_start.play") + Run(h, "look"));
     }
 
     [Fact]
     public void DailyBoxPaysOnceADayKeepsTheStreakAndAMissedDayResetsIt()
     {
-        GameHost h = Boot(0, () => PlayerPrefs.DeleteKey("date"));
+        GameHost h = ReturningPlayer(0, () => PlayerPrefs.DeleteKey("date"));
         Assert.Contains("popups: box7", h.StartOutput);
         int before = Coins;
         Run(h, "call box7day.sign");
@@ -196,11 +196,11 @@ public class RewardTests
         string dir = Play.NewDataDir();
         string config = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources", "Config", "word.json"));
         File.WriteAllText(Path.Combine(dir, "WordConfig"), config.Replace("\"Test_India_HintDiscount_V4_6\": 20200101", "\"Test_India_HintDiscount_V4_6\": 20991231"));
-        GameHost h = Boot(0, () => { PlayerPrefs.DeleteKey("date"); PlayerPrefs.SetInt(ShareClass.DISCOUNTTYPE4_6, 1); }, dir, false);
+        GameHost h = ReturningPlayer(0, () => { PlayerPrefs.DeleteKey("date"); PlayerPrefs.SetInt(ShareClass.DISCOUNTTYPE4_6, 1); }, dir, false);
         Assert.Contains("popups: Discount", h.StartOutput);
         Assert.Contains("box7", Run(h, "call Discount.guan"));
 
-        h = Boot(30, Seen);
+        h = ReturningPlayer(30, Seen);
         Run(h, "call Theme_start.play");
         Solve(h);
         Assert.True(((finishparent)tanchuang.nowPopup).luckyw.activeSelf);
@@ -229,7 +229,7 @@ public class RewardTests
     [Fact]
     public void FiveStarsOpenTheStoreLink()
     {
-        GameHost h = Boot(5);
+        GameHost h = ReturningPlayer(5);
         Assert.Contains("Rate", Run(h, "call Theme_start.play"));
         Run(h, "call rate.onStarClick5");
         Run(h, "call rate.ratebtn");
@@ -240,7 +240,7 @@ public class RewardTests
     [Fact]
     public void PauseSchedulesTheConfiguredReminders()
     {
-        GameHost h = Boot();
+        GameHost h = ReturningPlayer();
         Run(h, "pause");
         int[] days = NotificationManager.Scheduled.Select(n => (int)Math.Floor((n.Delay.TotalHours + 5) / 24)).ToArray();
         Assert.Equal(new[] { 1, 2, 3, 7 }, days);
@@ -250,7 +250,7 @@ public class RewardTests
     [Fact]
     public void InterstitialShowsEverySecondLevelFromTheConfiguredOneAndNeverForPayers()
     {
-        GameHost h = Boot(3, () => PlayerPrefs.SetInt("rted", 1));
+        GameHost h = ReturningPlayer(3, () => PlayerPrefs.SetInt("rted", 1));
         Run(h, "call Theme_start.play");
         Assert.DoesNotContain("interstitial shown", Solve(h));
         Run(h, "call finishparent.next");
@@ -270,7 +270,7 @@ public class RewardTests
     [Fact]
     public void VideoCapHidesFreeCoinsUntilANewDayResetsTheCount()
     {
-        GameHost h = Boot(0, () => { PlayerPrefs.SetInt("jilibofangnum", 10); PlayerPrefs.SetInt("drdata", 0); });
+        GameHost h = ReturningPlayer(0, () => { PlayerPrefs.SetInt("jilibofangnum", 10); PlayerPrefs.SetInt("drdata", 0); });
         Assert.DoesNotContain("Canvas/Adbtn", Run(h, "look"));
         Assert.Equal(10, PlayerPrefs.GetInt("jilibofangnum"));
 
@@ -283,7 +283,7 @@ public class RewardTests
     [Fact]
     public void SpecialOfferWaitsForLevel4OnInstallDayAndCountsFromItsStoredStart()
     {
-        GameHost h = Boot(3);
+        GameHost h = ReturningPlayer(3);
         Assert.DoesNotContain("Canvas/Special", Run(h, "look"));
 
         PlayerPrefs.SetInt(LatestKey, 4);
@@ -300,7 +300,7 @@ public class RewardTests
     [Fact]
     public void FewerStarsOnlyMarkRatedAndSuggestionMailsSupport()
     {
-        GameHost h = Boot(5);
+        GameHost h = ReturningPlayer(5);
         Assert.Contains("Rate", Run(h, "call Theme_start.play"));
         Run(h, "call rate.onStarClick3");
         Run(h, "call rate.ratebtn");
@@ -311,7 +311,7 @@ public class RewardTests
         h = Play.Boot(h.DataDir);
         Assert.DoesNotContain("Rate", Run(h, "call Theme_start.play"));
 
-        h = Boot(5);
+        h = ReturningPlayer(5);
         Run(h, "call Theme_start.play");
         string mail = Run(h, "call rate.Suggestion") + Run(h, "look");
         Assert.Contains("popups: none", mail);
@@ -322,7 +322,7 @@ public class RewardTests
     [Fact]
     public void NoRemindersWhenOnlyTheLastLevelsRemain()
     {
-        GameHost h = Boot(41);
+        GameHost h = ReturningPlayer(41);
         Run(h, "pause");
         Assert.Empty(NotificationManager.Scheduled);
     }
@@ -330,7 +330,7 @@ public class RewardTests
     [Fact]
     public void LuckyWheelNeedsLevel30AndEnoughCoins()
     {
-        GameHost h = Boot(29, Seen);
+        GameHost h = ReturningPlayer(29, Seen);
         Run(h, "call Theme_start.play");
         Solve(h);
         Assert.False(((finishparent)tanchuang.nowPopup).luckyw.activeSelf);
@@ -347,7 +347,7 @@ public class RewardTests
     [Fact]
     public void SeventhDayPaysTheBigBoxAndStartsTheWeekOver()
     {
-        GameHost h = Boot(0, () => { PlayerPrefs.SetString("date", Day(-1)); PlayerPrefs.SetInt("serialday4_7", 6); });
+        GameHost h = ReturningPlayer(0, () => { PlayerPrefs.SetString("date", Day(-1)); PlayerPrefs.SetInt("serialday4_7", 6); });
         Assert.Contains("popups: box7", h.StartOutput);
         int before = Coins;
         Run(h, "call box7day.sign");
@@ -359,7 +359,7 @@ public class RewardTests
     [Fact]
     public void AVideoAfterTheChapterSpinDoublesItInsteadOfOpeningTheRewardPopup()
     {
-        GameHost h = Boot(4);
+        GameHost h = ReturningPlayer(4);
         Run(h, "call Theme_start.play");
         Solve(h);
         Run(h, "call finishparent.next");
@@ -377,7 +377,7 @@ public class RewardTests
     [Fact]
     public void WhenTheCooldownRunsOutTheWaitingPromptPlaysTheVideo()
     {
-        GameHost h = Boot(0, () => PlayerPrefs.SetString("Freetime", DateTime.Now.AddSeconds(10).ToString("yyyy-MM-dd HH:mm:ss")));
+        GameHost h = ReturningPlayer(0, () => PlayerPrefs.SetString("Freetime", DateTime.Now.AddSeconds(10).ToString("yyyy-MM-dd HH:mm:ss")));
         Assert.Contains("jilitishi", Run(h, "call Adbtn.jili"));
         Run(h, "wait 10");
         Assert.Contains("jianglipanl", Run(h, "call jilitishi.OKbtn"));
