@@ -94,6 +94,7 @@ public class DailyControl : MonoBehaviour
         gameObject.SetActive(false);
     }
 
+    // The level screen's keys that today's puzzle writes too: two strings, then two ints.
     static string[] keys()
     {
         return new string[] { ShareClass.FINISHWORD, ShareClass.EWKEY, ShareClass.SPELEVEL, "skiplevelnum4_4" };
