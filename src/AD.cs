@@ -358,6 +358,7 @@ public class AD : MonoBehaviour
             return false;
         AndroidJavaObject obj = new AndroidJavaObject("com.renvivex.myfc.MainActivity");
         string brand = obj.Call<string>("getDeviceBrand");
+        obj.Dispose();
         bool result = false;
         if (brand == "Sony")
             result = true;

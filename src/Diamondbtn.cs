@@ -18,7 +18,7 @@ public class Diamondbtn : buttonevent
 
     public GameObject lizi;
     /// <summary>
-    /// setType uses c[n-1]: n 1 (pressed) takes the 200/255 grey and n 2 (disabled) the 150/255
+    /// setType uses c[n]: n 1 (pressed) takes the 200/255 grey and n 2 (disabled) the 150/255
     /// grey. n 0 sets white directly.
     /// </summary>
     public Color[] c = {new Color(1f,1f,1f,1f),new Color(200/255f, 200/255f, 200/255f,1f),
@@ -117,7 +117,7 @@ public class Diamondbtn : buttonevent
 
     /// <summary>
     /// Does nothing while the button is disabled. n 0 restarts the animation and resets both images
-    /// to white. Any other n pauses the animation and applies tint c[n-1].
+    /// to white. Any other n pauses the animation and applies tint c[n].
     /// </summary>
     void setType(int n)
     {
@@ -132,8 +132,8 @@ public class Diamondbtn : buttonevent
             else
             {
                 myse.Pause();
-                panl.color = c[n - 1];
-                Diamondbtnim.color = c[n - 1];
+                panl.color = c[n];
+                Diamondbtnim.color = c[n];
             }
         }
     }

@@ -26,7 +26,7 @@ public class DictionaryBuy : tanchuang
 		
 		if (alist == null)
 		{
-			DictionaryPanl.Open(str, finishnum);
+			DictionaryPanl.Open(str, new List<int>());
 		}
 		else if (LevelManager.GetWordMeaningProvider().IsWordMeaningFound(str))
 		{

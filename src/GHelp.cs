@@ -68,6 +68,7 @@ public class GHelp : helpParent {
 				n = (int)shou.anchoredPosition.y;
 				if(n>112){
 					if(flag){
+						flag = false;
 						Hbtn[2].set();
 						Hsx[1].set();
 						hx.setPoint(new Vector2(0,150));

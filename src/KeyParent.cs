@@ -31,6 +31,8 @@ public class KeyParent : MonoBehaviour
 
     public Image yinimage;
 
+    Sequence yinsequence;
+
     public bool huacflag = false;
 
     public int NuminG {
@@ -223,15 +225,16 @@ public class KeyParent : MonoBehaviour
             
             yinimage.gameObject.SetActive(true);
             yinimage.color = new Color(1, 1, 1, 0.5f);
-            Sequence sequence = DOTween.Sequence();
-            sequence.Append(yinimage.DOFade(1, 1));
-            sequence.Append(yinimage.DOFade(0.5f, 1));
-            sequence.SetLoops(-1);
+            yinsequence.Kill();
+            yinsequence = DOTween.Sequence();
+            yinsequence.Append(yinimage.DOFade(1, 1));
+            yinsequence.Append(yinimage.DOFade(0.5f, 1));
+            yinsequence.SetLoops(-1);
         }
         else
         {
             yinimage.gameObject.SetActive(false);
-            yinimage.transform.DOKill();
+            yinsequence.Kill();
         }
     }
 }

@@ -71,7 +71,7 @@ public class NewCelue {
         
         int n=0;
         for(int i=0;i<7;i++){
-            n+=cross.model.LevelManager.GetLatestLevel();
+            n=cross.model.LevelManager.GetLatestLevel();
         }
         if(n>video.LevelReach){
             chelue.usertype=false;
@@ -206,7 +206,8 @@ public class NewCelue {
        
         string[] countrydata=removead.TestDate.Split('-');
         if(removead.TestCountry.ToLower()!="x"){
-            if(DateTime.Now.Date>=Convert.ToDateTime(countrydata[0])&&
+            if(contry!=string.Empty&&removead.TestCountry.ToLower().IndexOf(contry)!=-1&&
+               DateTime.Now.Date>=Convert.ToDateTime(countrydata[0])&&
                DateTime.Now.Date<=Convert.ToDateTime(countrydata[1])){
                 removenum=removead.Test;
             }
@@ -293,7 +294,7 @@ public class NewCelue {
     void initReviewType(){
         ReviewBean review=config.Strategies.Review;
         string CountryStr=review.TypeArr[0].Country.ToLower();
-        if(CountryStr.IndexOf(contry)!=-1){
+        if(contry!=string.Empty&&CountryStr.IndexOf(contry)!=-1){
             Rtype=0;
         }else if(ContryA){
             Rtype=1;
@@ -429,7 +430,7 @@ public class NewCelue {
         if(b_w.TestBWCountry.ToLower()!="x"){
             string contryName=b_w.TestBWCountry.ToLower();
             string[] timeatr=b_w.TestBWTime.Split('-');
-            if(contryName.IndexOf(contry)!=-1){
+            if(contry!=string.Empty&&contryName.IndexOf(contry)!=-1){
                 if(DateTime.Now.Date>=Convert.ToDateTime(timeatr[0])){
                     if(DateTime.Now.Date<=Convert.ToDateTime(timeatr[1])){
                         Bw[0]=b_w.TestBWCoins_Show;
@@ -542,7 +543,7 @@ public class NewCelue {
         string spewStr=spewBean.TestCountry.ToLower();
         if(spewStr!="x"){
             string[] strs=spewBean.TestTime.Split('-');
-            if(spewStr.IndexOf(contry)!=-1){
+            if(contry!=string.Empty&&spewStr.IndexOf(contry)!=-1){
                 if(DateTime.Now.Date>=Convert.ToDateTime(strs[0])){
                     if(DateTime.Now.Date<=Convert.ToDateTime(strs[1])){
 

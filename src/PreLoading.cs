@@ -43,6 +43,7 @@ public class PreLoading : MonoBehaviour
             } else {
                 // Scene names are not reloaded here; they return only through ScenePreAdd.
                 pretran.Clear();
+                Scenearr.Clear();
             }
         }
         theme = t;
@@ -57,9 +58,11 @@ public class PreLoading : MonoBehaviour
     }
 
     IEnumerator Preloadable(string name) {
+        int t = theme;
         ResourceRequest request = Resources.LoadAsync(string.Format("prefabs\\{0}{1}", ShareClass.Theme == 0 ? "old\\" : "theme\\theme_", name));
         yield return request;
-        if (null != request) {
+        // A load that the theme change or a removal has made stale is dropped.
+        if (null != request && t == theme && (System.Array.IndexOf(namearr, name) != -1 || GlobalandTime.Contains(name) || Scenearr.Contains(name))) {
             GameObject gameObject = request.asset as GameObject;
             // The entry is stored only when the load finishes; until then gettranForname loads the
             // prefab synchronously.

@@ -17,7 +17,7 @@ public class Splash : MonoBehaviour
     private AsyncOperation async;
     public Sprite[] logosprites;
     public GameObject titleobj;
-    public string configUrl = "http://203.0.113.10/word.json";
+    public string configUrl = "https://203.0.113.10/word.json";
     void Awake()
     {
         ShareClass.languageNow = PlayerPrefs.GetInt(ShareClass.LANGUAGE, ShareClass.languageidx());

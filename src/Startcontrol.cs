@@ -25,7 +25,7 @@ public class Startcontrol : MonoBehaviour {
 	IEnumerator Preload(){
 	 	async = SceneManager.LoadSceneAsync("Game");
 		async.allowSceneActivation = false;
-		yield return async;
+		while (async.progress < 0.9f) yield return null;
 		PreLoading.instance.ScenePreAdd ("Setting");
 		PreLoading.instance.ScenePreAdd ("quit");
 	}

@@ -7,7 +7,7 @@ public class giftPanl : tanchuang {
     public Text content;
     private DG.Tweening.Sequence ying;
     private Vector3 vec = new Vector3(1.1f, 1.1f, 1);
-    private Vector2 vec1 = new Vector3(1, 1, 1);
+    private Vector3 vec1 = new Vector3(1, 1, 1);
     private static bool startcoin = false;
     void Start() {
         string conten;
@@ -41,13 +41,14 @@ public class giftPanl : tanchuang {
             code = 2;
             startcoin = true;
         }
-        if (code > 0 && PlayerPrefs.HasKey("word.firstopen") == false) {
+        bool show = code > 0 && PlayerPrefs.HasKey("word.firstopen") == false;
+        if (show) {
             if (code == 1)
                 Daily.dailytype = 0;
             CreatPrefabsForName("GiftPanl", 0, true);
             PlayerPrefs.SetString("word.firstopen", "done");
         }
-        return code > 0;
+        return show;
     }
     public void giftbtn() {
         ying.Kill();

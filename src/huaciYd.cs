@@ -55,8 +55,8 @@ public class huaciYd : tanchuang {
         char[] v = word.ToCharArray();
         List<KeyParent> kl = GameScene.single.getkeylist;
         start = kl.Find((KeyParent s) => { return s.tvalue == v[0].ToString(); });
-        middle = kl.Find((KeyParent s) => { return s.tvalue == v[1].ToString(); });
-        finish = kl.Find((KeyParent s) => { return s.tvalue == v[2].ToString(); });
+        middle = kl.Find((KeyParent s) => { return s.tvalue == v[1].ToString() && s != start; });
+        finish = kl.Find((KeyParent s) => { return s.tvalue == v[2].ToString() && s != start && s != middle; });
         string humstr = Language.LanguageService.Instance.GetStringByKey("HelpYd", string.Empty);
         t.text = string.Format(humstr, v[0], v[1], v[2], word);
         value = GameScene.single.Wordv[0];

@@ -5,9 +5,10 @@ using DG.Tweening;
 public class maxsudongh : MonoBehaviour
 {
     public  Image[] imarr;
+    private Sequence mySequence;
     void OnEnable()
     {
-        Sequence mySequence = DOTween.Sequence();
+        mySequence = DOTween.Sequence();
         mySequence.Append(imarr[0].DOFade(1, 1));
         mySequence.Append(imarr[1].DOFade(0.75f, 1));
         mySequence.AppendInterval(0.5f);
@@ -21,5 +22,9 @@ public class maxsudongh : MonoBehaviour
         mySequence.Append(imarr[0].DOFade(0, 1));
         mySequence.AppendInterval(0.5f);
         mySequence.SetLoops(-1);
+    }
+    void OnDisable()
+    {
+        mySequence.Kill();
     }
 }

@@ -194,7 +194,7 @@ public class shangcParent : tanchuang {
                 return specialtime = 0;
             }
             string Spretime = PlayerPrefs.GetString("spetime");
-            DateTime s_time = Convert.ToDateTime(Spretime);
+            DateTime s_time = Spretime == string.Empty ? DateTime.MinValue : Convert.ToDateTime(Spretime);
             TimeSpan tt2 = s_time - DateTime.Now;
             if (tt2.TotalSeconds > 0)
             {

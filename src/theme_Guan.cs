@@ -88,16 +88,16 @@ public class theme_Guan : MonoBehaviour
             return;
         }
 
-        // Each row adds 150 and each part header adds 300. Counts under 20 add one header once n
-        // passes the first half. Other counts add one per full block of 10: n = 25 gives
+        // Each row adds 150 and each part header adds 300. Counts under 30 add one header once n
+        // reaches the second half. Other counts add one per full block of 10: n = 25 gives
         // 25*150+210+2*300 = 4560.
         float y = (n * 150 + 210);
         if (n < arry[1] && arry[1]!=5)
         {
-            if (arry[1] < 20)
+            if (arry[1] < 30)
             {
                 int a = arry[1] / 2;
-                if (n > a)
+                if (n >= a)
                 {
                     y += 300;
                 }

@@ -19,6 +19,7 @@ public class Theme_start : MonoBehaviour
     public Text sujdText;
 
     public Image treeimg;
+    public Button playbtn;
     public GameObject lizi;
     AsyncOperation async;
     bool giftshux;
@@ -48,9 +49,9 @@ public class Theme_start : MonoBehaviour
         // With activation off, Unity loads the scene only up to its ready point and does not
         // switch to it until play sets the flag to true.
         async.allowSceneActivation = false;
-        // A held async load does not count as done until it is activated, so the two ScenePreAdd
-        // calls below run only after play has released Game2.
-        yield return async;
+        // A held async load does not count as done until it is activated; it stops at 0.9, so the
+        // two ScenePreAdd calls below run once Game2 is ready.
+        while (async.progress < 0.9f) yield return null;
         PreLoading.instance.ScenePreAdd("Setting");
         PreLoading.instance.ScenePreAdd("quit");
     }
@@ -147,6 +148,7 @@ public class Theme_start : MonoBehaviour
         sprname = string.Format("shouye-play{0}-1", ShareClass.languageNow);
         btnsp.pressedSprite = MySprite.GetScenSprite(sprname);
         btnsp.disabledSprite = MySprite.GetScenSprite(sprname);
+        playbtn.spriteState = btnsp;
         // Runs on every language change, so the progress text and the suye sprite are refreshed
         // with it.
         SunumRefresh();

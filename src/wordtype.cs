@@ -85,10 +85,11 @@ public class wordtype : MonoBehaviour
 			LayoutRebuilder.ForceRebuildLayoutImmediate(Meaning);
 			yield return new WaitForEndOfFrame();
 			a = Meaning.rect;
-			if (!(a.height - old < 1f))
+			if (a.height - old < 1f)
 			{
 				break;
 			}
+			old = a.height;
 		}
 		a = Meaning.rect;
 		float now = a.height;

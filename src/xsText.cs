@@ -5,6 +5,7 @@ public class xsText : xsTextP {
 	public Text text;
 	// Use this for initialization
 	void Start () {
+		lp = rect.localPosition;
 		trect = text.GetComponent <RectTransform>();
 	}
 

@@ -228,6 +228,9 @@ public class LevelTests
         string panel = Run(h, "look");
         Assert.Contains("dictionarypanl(Clone)/word: " + new string('★', w.Length), panel);
         Assert.Contains("Meaning/Wtext(Clone)/selftext: ", panel);
+        Run(h, "wait 1");
+        wordtype meaning = tanchuang.nowPopup.transform.Find("content/wordtype(Clone)").GetComponent<wordtype>();
+        Assert.Equal(meaning.Meaning.rect.height + 70, ((RectTransform)meaning.transform).sizeDelta.y);
         Assert.True(LevelManager.GetWordMeaningProvider().IsWordMeaningFound(w));
         Close(h);
 

@@ -111,12 +111,13 @@ public class RewardTests
     [Fact]
     public void VideoForCoinsPaysAndKeepsItsCounterAndCooldown()
     {
-        GameHost h = ReturningPlayer();
+        // In a pay country (us) and under the configured LevelReach (1000), the player is paying: Paycoin 20.
+        GameHost h = ReturningPlayer(150);
         Assert.Contains("Canvas/Adbtn/timetext: Free Coins", Run(h, "look"));
         int before = Coins;
         Assert.Contains("jianglipanl", Run(h, "call Adbtn.jili"));
         Run(h, "call jilijiangli.getjilicoin");
-        Assert.Equal(before + chelue.freecoin, Coins);
+        Assert.Equal(before + 20, Coins);
         Assert.Equal(1, PlayerPrefs.GetInt("jilibofangnum"));
         Assert.Matches(@"Canvas/Adbtn/timetext: [0-5]\d:\d\d", Run(h, "look"));
 
@@ -188,6 +189,10 @@ public class RewardTests
         Run(h, "wait 3");
         Assert.Equal(before + 30, Coins);
         Assert.Equal(1, PlayerPrefs.GetInt("serialday4_7"));
+
+        // The welcome gift taken on an earlier day does not keep the box from a later day's start.
+        h = ReturningPlayer(2, () => { PlayerPrefs.DeleteKey("date"); PlayerPrefs.SetString("giftday", Day(-1)); PlayerPrefs.SetInt("cross_model_CommonDataManager_UserDays", 2); });
+        Assert.Contains("popups: box7", h.StartOutput);
     }
 
     [Fact]

@@ -40,6 +40,8 @@ namespace UnityEngine
         internal int m_doneFrame = int.MaxValue;
         public virtual bool isDone => m_isDone || Time.frameCount >= m_doneFrame;
         public bool allowSceneActivation { get; set; } = true;
+        // Loads here are ready at once; a held scene load waits at 0.9 as the engine's does.
+        public float progress => isDone ? 1f : 0.9f;
     }
 
     public class ResourceRequest : AsyncOperation

@@ -212,7 +212,7 @@ namespace Server.Data
 		public int Letter_Hints_1;
 		public int GetNum()
 		{
-			int number = UnityEngine.Random.Range(0, 99);
+			int number = UnityEngine.Random.Range(0, 100);
 			if (number < Definition) 
 			{
 				return 0;

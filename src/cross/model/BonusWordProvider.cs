@@ -66,15 +66,21 @@ namespace cross.model
 
             ReadLatestBonusWordsFound();
             var success = bonusWordFoundInLatestLevel.Add(bonusWord.ToUpper());
+            if (success)
+            {
+                File.WriteAllLines(GetLatestBonusSavePath(), bonusWordFoundInLatestLevel.ToArray());
+            }
         }
 
         public bool IsBonusWordFound(string bonusWord)
         {
-            return bonusWordFound.Contains(bonusWord);
+            return ReadBonusWordsFound().Contains(bonusWord);
         }
 
         public void SaveAndClearLatestBonusWord()
         {
+            ReadBonusWordsFound();
+            ReadLatestBonusWordsFound();
             foreach (var newWord in bonusWordFoundInLatestLevel)
             {
                 bonusWordFound.Add(newWord);

@@ -44,6 +44,7 @@ namespace cross.utils
             }
             path = path + "/" + saveName;
             File.WriteAllBytes(path, tex.EncodeToJPG());
+            UnityEngine.Object.Destroy(tex);
             return path;
         }
 
@@ -65,6 +66,12 @@ namespace cross.utils
             intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TITLE"), title);
             intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_SUBJECT"), title);
             intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), text);
+            //添加截图 Attach the screenshot
+            if (!string.IsNullOrEmpty(path))
+            {
+                AndroidJavaObject uri = new AndroidJavaClass("android.net.Uri").CallStatic<AndroidJavaObject>("parse", "file://" + path);
+                intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_STREAM"), uri);
+            }
             intentObject.Call<AndroidJavaObject>("addFlags", intentClass.GetStatic<int>("FLAG_GRANT_READ_URI_PERMISSION"));
 
             AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
