@@ -69,10 +69,7 @@ public class NewCelue {
             return;
         }
         
-        int n=0;
-        for(int i=0;i<7;i++){
-            n=cross.model.LevelManager.GetLatestLevel();
-        }
+        int n=cross.model.LevelManager.GetLatestLevel();
         if(n>video.LevelReach){
             chelue.usertype=false;
             return;
@@ -206,7 +203,7 @@ public class NewCelue {
        
         string[] countrydata=removead.TestDate.Split('-');
         if(removead.TestCountry.ToLower()!="x"){
-            if(contry!=string.Empty&&removead.TestCountry.ToLower().IndexOf(contry)!=-1&&
+            if(contryInarr(removead.TestCountry.ToLower())&&
                DateTime.Now.Date>=Convert.ToDateTime(countrydata[0])&&
                DateTime.Now.Date<=Convert.ToDateTime(countrydata[1])){
                 removenum=removead.Test;
@@ -294,7 +291,7 @@ public class NewCelue {
     void initReviewType(){
         ReviewBean review=config.Strategies.Review;
         string CountryStr=review.TypeArr[0].Country.ToLower();
-        if(contry!=string.Empty&&CountryStr.IndexOf(contry)!=-1){
+        if(contryInarr(CountryStr)){
             Rtype=0;
         }else if(ContryA){
             Rtype=1;
@@ -402,6 +399,10 @@ public class NewCelue {
         }
         return string.Empty;
     }
+    // An empty country (none reported) is in no list.
+    private bool contryInarr(string arr){
+        return contry!=string.Empty&&arr.IndexOf(contry)!=-1;
+    }
     private bool intInarr(string arr,int day){
         string[] str=arr.Split(',');
         for(int i=0,max=str.Length;i<max;i++){
@@ -430,7 +431,7 @@ public class NewCelue {
         if(b_w.TestBWCountry.ToLower()!="x"){
             string contryName=b_w.TestBWCountry.ToLower();
             string[] timeatr=b_w.TestBWTime.Split('-');
-            if(contry!=string.Empty&&contryName.IndexOf(contry)!=-1){
+            if(contryInarr(contryName)){
                 if(DateTime.Now.Date>=Convert.ToDateTime(timeatr[0])){
                     if(DateTime.Now.Date<=Convert.ToDateTime(timeatr[1])){
                         Bw[0]=b_w.TestBWCoins_Show;
@@ -543,7 +544,7 @@ public class NewCelue {
         string spewStr=spewBean.TestCountry.ToLower();
         if(spewStr!="x"){
             string[] strs=spewBean.TestTime.Split('-');
-            if(contry!=string.Empty&&spewStr.IndexOf(contry)!=-1){
+            if(contryInarr(spewStr)){
                 if(DateTime.Now.Date>=Convert.ToDateTime(strs[0])){
                     if(DateTime.Now.Date<=Convert.ToDateTime(strs[1])){
 
