@@ -4,7 +4,7 @@
  * enable setter, Down/Up and the zhepanlEvent handler all pause or restart that one sequence and
  * show or hide lizi. Together, the enabled state and the visibility of ShareClass.zhepanl decide
  * whether the animation runs. Awake builds the sequence and subscribes, and OnDestroy
- * unsubscribes.
+ * unsubscribes and kills the sequence.
  */
 using DG.Tweening;
 using UnityEngine;
@@ -61,10 +61,10 @@ public class Diamondbtn : buttonevent
             {
                 lizi.SetActive(value);
             }
-            // myse is null only until Awake has built it.
+            // myse is null only until Awake has built it. It stays paused while zhepanl is shown.
             if (myse != null)
             {
-                if (!value)
+                if (!value || ShareClass.zhepanl.activeSelf)
                 {
                     myse.Pause();
                 }
@@ -183,6 +183,7 @@ public class Diamondbtn : buttonevent
     void OnDestroy()
     {
         ShareClass.zhepanlEvent -= zhenpset;
+        myse.Kill();
     }
     
 

@@ -25,7 +25,7 @@ public class Special:MonoBehaviour {
 	bool timerunflag;
 	Sequence sqe;
 	Vector3 vec = new Vector3 (1.05f, 1.05f, 1f);
-	Vector2 vec1 = new Vector3 (0.95f, 0.95f, 1f);
+	Vector3 vec1 = new Vector3 (0.95f, 0.95f, 1f);
 
 	// Use this for initialization
 	void Start () {
@@ -107,6 +107,7 @@ public class Special:MonoBehaviour {
 
 	void OnDestroy(){
 		ShareClass.zhepanlEvent -= zhenpset;
+		sqe.Kill ();
 	}
 
 	public void btn(){
