@@ -1,5 +1,5 @@
 /*
- * Frog guide (prefab "Frogyd"), opened by GameScene.2's initGtj.
+ * Frog guide (prefab "Frogyd"), opened by gameCtroP.initGtj.
  */
 public class Frogyd : tanchuang
 {
