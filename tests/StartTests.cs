@@ -30,7 +30,7 @@ public class StartTests
     }
 
     [Fact]
-    public void Job01_Boot_ServerConfigIsCachedAndUsedElseTheBundledOne()
+    public void Boot_ServerConfigIsCachedAndUsedElseTheBundledOne()
     {
         string dir = Play.NewDataDir(), file = Path.Combine(dir, "..", Guid.NewGuid().ToString("N") + ".json");
         using (StandInServer server = Server(file)) {
@@ -53,7 +53,7 @@ public class StartTests
     }
 
     [Fact]
-    public void Job02_HomeAndPlay_OpensTheLatestLevelShowsTheTreeAndComingSoonAtTheEnd()
+    public void HomeAndPlay_OpensTheLatestLevelShowsTheTreeAndComingSoonAtTheEnd()
     {
         GameHost h = Play.Boot(setup: () => LevelManager.SetLatestLevel(5));
         string home = Run(h, "look");
@@ -72,7 +72,7 @@ public class StartTests
     }
 
     [Fact]
-    public void Job03_PacksAndLevels_ListPacksAndLevelsOpenTheChosenOneAndGoBackUp()
+    public void PacksAndLevels_ListPacksAndLevelsOpenTheChosenOneAndGoBackUp()
     {
         GameHost h = Close(Play.Boot(setup: () => LevelManager.SetLatestLevel(7)));
         Assert.Contains("scene: Page2", Run(h, "call PreLoading.loadScene Page2"));
@@ -110,7 +110,7 @@ public class StartTests
     }
 
     [Fact]
-    public void Job04_BackKey_ClosesTheTopPopupPausesALevelAndQuitsFromHome()
+    public void BackKey_ClosesTheTopPopupPausesALevelAndQuitsFromHome()
     {
         GameHost h = Play.Boot();
         Assert.Contains("top: giftPanl", h.StartOutput);
@@ -135,7 +135,7 @@ public class StartTests
     }
 
     [Fact]
-    public void Job26_Settings_SoundThemeLanguageHelpRateMailPrivacyAndSignIn()
+    public void Settings_SoundThemeLanguageHelpRateMailPrivacyAndSignIn()
     {
         GameHost h = Close(Play.Boot());
         Run(h, "call Theme_start.setbtn", "call theme_Setting.sound", "call theme_Setting.guan");
