@@ -157,7 +157,7 @@ public class AD : MonoBehaviour
 
 		#region 联运
 		configclient = new ConfigUtilityClient();
-        ConfigUtilityClient client = (ConfigUtilityClient)configclient as ConfigUtilityClient;
+        ConfigUtilityClient client = (ConfigUtilityClient)configclient;
         client.setPreferedBannerSize(GetAndroidBannerSize());
 
         configclient.initialize();
@@ -356,9 +356,9 @@ public class AD : MonoBehaviour
     {
         if (ShareClass.IfNotAndroid())
             return false;
-        AndroidJavaObject obj = new AndroidJavaObject("com.renvivex.myfc.MainActivity");
-        string brand = obj.Call<string>("getDeviceBrand");
-        obj.Dispose();
+        AndroidJavaObject activity = new AndroidJavaObject("com.renvivex.myfc.MainActivity");
+        string brand = activity.Call<string>("getDeviceBrand");
+        activity.Dispose();
         bool result = false;
         if (brand == "Sony")
             result = true;
