@@ -61,15 +61,15 @@ public class DailyControl : MonoBehaviour
     {
         PlaySound.Psound.playsound(PlaySound.SoundEnum.SoundClick);
         // MoveMonth answers false on the first or the newest month: no arrow further that way.
-        bool flag = DailySave.MoveMonth(n);
+        bool hasFurther = DailySave.MoveMonth(n);
         if (n < 0)
         {
-            leftbtn.SetActive(flag);
+            leftbtn.SetActive(hasFurther);
             rightbtn.SetActive(true);
         }
         else
         {
-            rightbtn.SetActive(flag);
+            rightbtn.SetActive(hasFurther);
             leftbtn.SetActive(true);
         }
         monthinit();
