@@ -30,16 +30,16 @@ public class DailyGame : Game2Control
         DayBean day = DailySave.GetDayNow();
         if (xing > day.xing)
         {
-            int num = 0;
+            int xingBefore = 0;
             for (int i = 0; i < m.Days.Count; i++)
             {
-                num += m.Days[i].xing;
+                xingBefore += m.Days[i].xing;
             }
-            int num2 = num - day.xing + xing;
+            int xingAfter = xingBefore - day.xing + xing;
             day.xing = xing;
             for (int j = 0; j < c.Length; j++)
             {
-                if (num < c[j] && num2 >= c[j])
+                if (xingBefore < c[j] && xingAfter >= c[j])
                 {
                     m.Getxing.Add(j);
                     DailySave.setCoinmonth();
