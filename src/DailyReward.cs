@@ -71,34 +71,34 @@ public class DailyReward : MonoBehaviour
 	public void init(string mstr)
 	{
 		m = DailySave.GetCurrentMonth;
-		int num = 0;
-		int num2 = 0;
+		int xingTotal = 0;
+		int reached = 0;
 		for (int i = 0; i < m.Days.Count; i++)
 		{
-			num += m.Days[i].xing;
+			xingTotal += m.Days[i].xing;
 		}
-		xtext.text = num.ToString();
+		xtext.text = xingTotal.ToString();
 		Vector2 sizeDelta = jindu.sizeDelta;
-		sizeDelta.x = ((float)num) * mackS;
-		if (num >= 50)
+		sizeDelta.x = xingTotal * mackS;
+		if (xingTotal >= 50)
 		{
 			sizeDelta.x = 760f;
-			num2 = 4;
+			reached = 4;
 		}
-		else if (num >= 25)
+		else if (xingTotal >= 25)
 		{
 			sizeDelta.x += 240f;
-			num2 = 3;
+			reached = 3;
 		}
-		else if (num >= 15)
+		else if (xingTotal >= 15)
 		{
 			sizeDelta.x += 160f;
-			num2 = 2;
+			reached = 2;
 		}
-		else if (num >= 6)
+		else if (xingTotal >= 6)
 		{
 			sizeDelta.x += 80f;
-			num2 = 1;
+			reached = 1;
 		}
 		jindu.sizeDelta = sizeDelta;
 		title.text = mstr.ToUpper() + " BONUS";
@@ -109,18 +109,18 @@ public class DailyReward : MonoBehaviour
 		{
 			flag = false;
 		}
-		Image component = jindu.GetComponent<Image>();
+		Image jinduImage = jindu.GetComponent<Image>();
 		if (flag)
 		{
-			component.sprite = jinduSpr[1];
+			jinduImage.sprite = jinduSpr[1];
 		}
 		else
 		{
-			component.sprite = jinduSpr[0];
+			jinduImage.sprite = jinduSpr[0];
 		}
 		for (int j = 0; j < 4; j++)
 		{
-			if (j < num2 && !m.Getxing.Contains(j) && num2 > 0)
+			if (j < reached && !m.Getxing.Contains(j) && reached > 0)
 			{
 				jinb[j].Find("gou").GetComponent<Image>().fillAmount = 1f;
 				jinb[j].Find("Text").gameObject.SetActive(value: false);
@@ -132,10 +132,10 @@ public class DailyReward : MonoBehaviour
 				{
 					flag = true;
 				}
-				else if (j == num2 && flag)
+				else if (j == reached && flag)
 				{
 					flag = true;
-					jinb[j].Find("Text").GetComponent<Text>().text = $"{num}/{c[j]}";
+					jinb[j].Find("Text").GetComponent<Text>().text = $"{xingTotal}/{c[j]}";
 				}
 				else
 				{
@@ -170,18 +170,17 @@ public class DailyReward : MonoBehaviour
 	private void zhank(int n)
 	{
 		btnflag = true;
-		bool flag = false;
+		bool moved = false;
 		if (n != Pnum)
 		{
 			Pnum = n;
 			Vector2 anchoredPosition = jibxians.rectTransform.anchoredPosition;
-			Vector2 anchoredPosition2 = jinb[n].GetComponent<RectTransform>().anchoredPosition;
-			anchoredPosition.x = anchoredPosition2.x;
+			anchoredPosition.x = jinb[n].GetComponent<RectTransform>().anchoredPosition.x;
 			jibxians.rectTransform.anchoredPosition = anchoredPosition;
-			flag = true;
+			moved = true;
 			jbText.text = coinarr[n].ToString();
 		}
-		Transform transform = jibxians.transform;
+		Transform tran = jibxians.transform;
 		if (m.Getxing.Contains(n))
 		{
 			jibxians.sprite = jbpanspri[1];
@@ -193,12 +192,12 @@ public class DailyReward : MonoBehaviour
 			jbText.color = Tclolr;
 			jibxians.sprite = jbpanspri[0];
 		}
-		if (flag || !jibxians.gameObject.activeSelf)
+		if (moved || !jibxians.gameObject.activeSelf)
 		{
-			transform.DOComplete();
-			transform.gameObject.SetActive(value: true);
-			transform.localScale = Vector2.zero;
-			transform.DOScale(1f, 0.3f).SetEase(Ease.OutBack).OnComplete(delegate
+			tran.DOComplete();
+			tran.gameObject.SetActive(value: true);
+			tran.localScale = Vector2.zero;
+			tran.DOScale(1f, 0.3f).SetEase(Ease.OutBack).OnComplete(delegate
 			{
 				if (mysqu != null)
 				{
@@ -209,9 +208,9 @@ public class DailyReward : MonoBehaviour
 		else
 		{
 			Sequence sequence = DOTween.Sequence();
-			sequence.Append(transform.DOScaleY(1.05f, 0.1f).SetEase(Ease.Linear));
-			sequence.Append(transform.DOScaleY(0.95f, 0.1f).SetEase(Ease.Linear));
-			sequence.Append(transform.DOScaleY(1f, 0.1f).SetEase(Ease.Linear)).OnComplete(delegate
+			sequence.Append(tran.DOScaleY(1.05f, 0.1f).SetEase(Ease.Linear));
+			sequence.Append(tran.DOScaleY(0.95f, 0.1f).SetEase(Ease.Linear));
+			sequence.Append(tran.DOScaleY(1f, 0.1f).SetEase(Ease.Linear)).OnComplete(delegate
 			{
 				if (mysqu != null)
 				{
@@ -267,11 +266,11 @@ public class DailyReward : MonoBehaviour
 		Image image = null;
 		if (jibiyunarr.Count == 0)
 		{
-			Transform transform = UnityEngine.Object.Instantiate(jibiyun, jinb[n]);
-			transform.SetAsFirstSibling();
-			transform.localPosition = Vector2.zero;
-			transform.localScale = Vector3.one;
-			image = transform.GetComponent<Image>();
+			Transform tran = UnityEngine.Object.Instantiate(jibiyun, jinb[n]);
+			tran.SetAsFirstSibling();
+			tran.localPosition = Vector2.zero;
+			tran.localScale = Vector3.one;
+			image = tran.GetComponent<Image>();
 			image.color = new Color(1f, 1f, 1f, 0f);
 		}
 		else
@@ -288,18 +287,18 @@ public class DailyReward : MonoBehaviour
 
 	private IEnumerator guangyun()
 	{
-		int l1num2 = jibiyunnow.Count;
-		for (int j2 = 0; j2 < l1num2; j2++)
+		int nowCount = jibiyunnow.Count;
+		for (int i = 0; i < nowCount; i++)
 		{
 			jibiyunnow[0].transform.DOComplete(withCallbacks: false);
 		}
 		WaitForSeconds dayali = new WaitForSeconds(0.7f);
 		while (m.Getxing.Count != 0)
 		{
-			int c = m.Getxing.Count;
-			for (int i2 = 0; i2 < c; i2++)
+			int count = m.Getxing.Count;
+			for (int i = 0; i < count; i++)
 			{
-				Image yun = getjibiyun(m.Getxing[i2]);
+				Image yun = getjibiyun(m.Getxing[i]);
 				yun.DOFade(1f, 0.3f);
 				yun.DOFade(0f, 1.7f).SetDelay(0.3f);
 				yun.transform.DOScale(1.5f, 2f).OnComplete(delegate
