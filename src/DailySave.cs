@@ -142,14 +142,14 @@ public class DailySave {
 		
 		else
 		{
-			foreach (var item in cnow.Years) {
+			foreach (var year in cnow.Years) {
 				
-				foreach (var item2 in item.Months) {
+				foreach (var month in year.Months) {
 					
-					if(item2.Getxing.Count>0){
+					if(month.Getxing.Count>0){
 						
 						
-						CoinMonth.Add(new point(item.yearNum,item2.MonthNum));
+						CoinMonth.Add(new point(year.yearNum,month.MonthNum));
 						
 					}
 					
@@ -408,23 +408,23 @@ public class DailySave {
 	private static void initCurrent()
 	{
 		
-		bool flag=false;
+		bool yearFound=false;
 		
 		YearBean tmpyear = null;
 
-		foreach (var item in cnow.Years) {
+		foreach (var year in cnow.Years) {
 
 			
-			if(item.yearNum==Current.x)
+			if(year.yearNum==Current.x)
 			{
 				
 				
-				foreach (var item2 in item.Months) {
+				foreach (var month in year.Months) {
 					
-					if(item2.MonthNum==Current.y)
+					if(month.MonthNum==Current.y)
 					{
 						
-						_CurrentMonth=item2;
+						_CurrentMonth=month;
 						
 						
 						return;
@@ -433,14 +433,14 @@ public class DailySave {
 					
 				}
 				
-				flag=true;
+				yearFound=true;
 
-				tmpyear=item;
+				tmpyear=year;
 				
 				
 			}
 			
-			if(flag)
+			if(yearFound)
 			{
 				
 				break;
