@@ -27,18 +27,18 @@ public class DateSavePanl : tanchuang {
 	}
 	public void init()
 	{
-		string a = string.Format ("{0}\n", data [7]);
-		string b = coin [ShareClass.languageNow] + "\n";
+		string values = string.Format ("{0}\n", data [7]);
+		string labels = coin [ShareClass.languageNow] + "\n";
 		for (int i = 0; i<7; i++) 
 		{
 			if (data [i] > 1) 
 			{
-				b+= contry[i] + "\n";
-				a += string.Format (level [i], data[i])+ "\n";
+				labels+= contry[i] + "\n";
+				values += string.Format (level [i], data[i])+ "\n";
 			}
 		}
-		this.content.text = b;
-		this.content1.text = a;
+		this.content.text = labels;
+		this.content1.text = values;
 		ShareClass.zhepanlset (true);
 		base.gameObject.SetActive (true);
 		appearAction (base.transform, 0f);
