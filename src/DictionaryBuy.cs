@@ -45,13 +45,13 @@ public class DictionaryBuy : tanchuang
 		string result = str;
 		if (alist.Count != 0)
 		{
-			char[] array = result.ToCharArray();
+			char[] letters = result.ToCharArray();
 			int count = alist.Count;
 			for (int i = 0; i < count; i++)
 			{
-				array[alist[i]] = '★';
+				letters[alist[i]] = '★';
 			}
-			result = new string(array);
+			result = new string(letters);
 		}
 		return string.Format("Do you want to know the word \"{0}\" definition?", result);
 	}
@@ -60,12 +60,11 @@ public class DictionaryBuy : tanchuang
 	{
 		titleMsg.text = GetTitleMsg(word, finishnum);
 		PlayerPrefs.SetInt("havedicyd", 1);
-		int @int = PlayerPrefs.GetInt("huacipand4_3");
-		PlayerPrefs.SetInt("huacipand4_3", @int + 1);
+		PlayerPrefs.SetInt("huacipand4_3", PlayerPrefs.GetInt("huacipand4_3") + 1);
 		int count = finishnum.Count;
 		cost = NewCelue.single.GetDefinition(count);
-		int @int2 = PlayerPrefs.GetInt("luckdefine4_4");
-		if (count == 0 && @int2 > 0)
+		int luckCount = PlayerPrefs.GetInt("luckdefine4_4");
+		if (count == 0 && luckCount > 0)
 		{
 			coin.gameObject.SetActive(value: false);
 			luck.gameObject.SetActive(value: true);
@@ -77,8 +76,6 @@ public class DictionaryBuy : tanchuang
 			luck.gameObject.SetActive(value: false);
 			coin.text = cost.ToString();
 		}
-		DictionaryBuy dictionaryBuy = this;
-		int type;
 		if (count != 0)
 		{
 			type = 1;
@@ -87,8 +84,6 @@ public class DictionaryBuy : tanchuang
 		{
 			type = 0;
 		}
-
-		dictionaryBuy.type = type;
 	}
 
 	private void OnEnable()
@@ -124,8 +119,8 @@ public class DictionaryBuy : tanchuang
 
 	public void buy()
 	{
-		int @int = PlayerPrefs.GetInt("luckdefine4_4");
-		if (scjinbi.single.coin < cost && (type != 0 || @int <= 0))
+		int luckCount = PlayerPrefs.GetInt("luckdefine4_4");
+		if (scjinbi.single.coin < cost && (type != 0 || luckCount <= 0))
 		{
 			guan(2);
 			return;
@@ -134,10 +129,10 @@ public class DictionaryBuy : tanchuang
 		{
 			LevelManager.GetWordMeaningProvider().AddWord(word);
 			guan(1);
-			if (type == 0 && @int > 0)
+			if (type == 0 && luckCount > 0)
 			{
-				@int--;
-				PlayerPrefs.SetInt("luckdefine4_4", @int);
+				luckCount--;
+				PlayerPrefs.SetInt("luckdefine4_4", luckCount);
 			}
 			else
 			{
