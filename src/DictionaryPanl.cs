@@ -32,13 +32,13 @@ public class DictionaryPanl : tanchuang
 		string text = str;
 		if (!finish)
 		{
-			char[] array = text.ToCharArray();
+			char[] letters = text.ToCharArray();
 			int count = alist.Count;
 			for (int i = 0; i < count; i++)
 			{
-				array[alist[i]] = '★';
+				letters[alist[i]] = '★';
 			}
-			text = new string(array);
+			text = new string(letters);
 		}
 		word.text = text;
 		ReadText(str);
@@ -58,12 +58,11 @@ public class DictionaryPanl : tanchuang
 		int count = wordMeaning.PartOfSpeechMeanings.Count;
 		for (int i = 0; i < count; i++)
 		{
-			Transform transform = UnityEngine.Object.Instantiate(wordtran);
-			transform.SetParent(content);
-			transform.localScale = Vector3.one;
-			transform.localPosition = Vector3.zero;
-			wordtype component = transform.GetComponent<wordtype>();
-			component.set(wordMeaning.PartOfSpeechMeanings[i]);
+			Transform item = UnityEngine.Object.Instantiate(wordtran);
+			item.SetParent(content);
+			item.localScale = Vector3.one;
+			item.localPosition = Vector3.zero;
+			item.GetComponent<wordtype>().set(wordMeaning.PartOfSpeechMeanings[i]);
 		}
 	}
 
