@@ -43,8 +43,8 @@ public class Dicyd : tanchuang
 	{
 		dicing = false;
 		ShareClass.zhepanl.GetComponent<Image>().color = new Color(0f, 0f, 0f, 0.4117647f);
-		int num = value.Length;
-		for (int i = 0; i < num; i++)
+		int count = value.Length;
+		for (int i = 0; i < count; i++)
 		{
 			value[i].transform.SetParent(ShareClass.zhepanl.transform);
 			value[i].transform.SetAsFirstSibling();
@@ -56,7 +56,7 @@ public class Dicyd : tanchuang
 		Saction.Append(shou.DOScale(1.05f, 0.5f));
 		Saction.SetLoops(-1, LoopType.Restart).OnKill(delegate
 		{
-			for (int j = 0; j < num; j++)
+			for (int j = 0; j < count; j++)
 			{
 				value[j].kuanforyd(0);
 				value[j].transform.SetParent(valueKeyarry.single.valuePanl);
