@@ -99,11 +99,10 @@ public class Epanl : tanchuang {
         Ewordnum.text = dangq.Count.ToString();
     }
     Etextps Creat() {
-        Transform obj = Instantiate(Etextp) as Transform;
-        obj.SetParent(Gridtran);
-        obj.localScale = Vector2.one;
-        Etextps Ezi = obj.GetComponent<Etextps>();
-        return Ezi;
+        Transform item = Instantiate(Etextp);
+        item.SetParent(Gridtran);
+        item.localScale = Vector2.one;
+        return item.GetComponent<Etextps>();
     }
     public void clear() {
         foreach (var item in dangq) {
