@@ -29,10 +29,10 @@ public class Freepanl : tanchuang
             {
                 if (PlayerPrefs.HasKey("scted"))
                 {
-                    int num = PlayerPrefs.GetInt("scted");
-                    if (num < 5) {
-                        num++;
-                        PlayerPrefs.SetInt("scted", num);
+                    int shownCount = PlayerPrefs.GetInt("scted");
+                    if (shownCount < 5) {
+                        shownCount++;
+                        PlayerPrefs.SetInt("scted", shownCount);
                         tadayjiangl = true;
                     }
                 }
@@ -141,8 +141,8 @@ public class Freepanl : tanchuang
     }
     IEnumerator FreeActor()
     {
-        string contentstr1 = content.text;
-        string contentstr = contentstr1; 
+        string baseContent = content.text;
+        string contentstr = baseContent; 
         if (Adbtn.jilitime != 0)
         {
             jiliobj.interactable = false;
@@ -150,7 +150,7 @@ public class Freepanl : tanchuang
             {
                 Freebtn.color = new Color(0xc8 / 255f, 0xc8 / 255f, 0xc8 / 255f, 0x64 / 255f);
             }
-            contentstr = (contentstr1 + " " + LanguageService.Instance.GetStringByKey("jilitishi", string.Empty));
+            contentstr = (baseContent + " " + LanguageService.Instance.GetStringByKey("jilitishi", string.Empty));
         }
 		int m, n = Adbtn.jilitime,s;
 		while (n>0)
@@ -162,7 +162,7 @@ public class Freepanl : tanchuang
             n--;
             yield return new WaitForSeconds(1f);
         }
-        content.text = contentstr1;
+        content.text = baseContent;
         Freet.text = LanguageService.Instance.GetStringByKey("Get It", string.Empty);
         jiliobj.interactable = true;
         Freebtn.color = new Color(1f, 1f, 1f, 1f);
