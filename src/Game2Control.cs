@@ -62,10 +62,10 @@ public class Game2Control : gameCtroP
         {
             // Each callback needs its own copy of i; capturing i itself would give every callback
             // keylist.Count after the loop.
-            int g = i;
+            int index = i;
             se.Append(keylist[i].transform.DOScale(0, 0.1f).OnComplete(() =>
             {
-                Kthemes key = (Kthemes)keylist[g];
+                Kthemes key = (Kthemes)keylist[index];
                 key.lizibof();
             }));
         }
