@@ -31,15 +31,15 @@ public class GHelp : helpParent {
 	IEnumerator Actor(){
 		yield return new WaitForSeconds (0.3f);
 		int n;
-		bool flag = true;
+		bool pending = true;
 		while (true) {
 			shou.gameObject.SetActive(true);
-			flag =true;
+			pending =true;
 			shou.DOLocalMoveX(-150,1).OnUpdate(()=>{
 				n = (int)shou.anchoredPosition.x;
 				if(n>-190){
-					if(flag){
-						flag = false;
+					if(pending){
+						pending = false;
 						Hbtn[0].set();
 						hx.setPoint(new Vector2(-150,0));
 						hx.xiuzhen();
@@ -48,12 +48,12 @@ public class GHelp : helpParent {
 				}	
 			});
 			yield return new WaitForSeconds(1);
-			flag =true;
+			pending =true;
 			shou.DOLocalMoveX(150,1).OnUpdate(()=>{
 				n = (int)shou.anchoredPosition.x;
 				if(n>110){
-					if(flag){
-						flag = false;
+					if(pending){
+						pending = false;
 						Hbtn[1].set();
 						Hsx[0].set();
 						hx.setPoint(new Vector2(150,0));
@@ -63,12 +63,12 @@ public class GHelp : helpParent {
 				hx.xiuzhen();
 			});
 			yield return new WaitForSeconds(1);
-			flag = true;
+			pending = true;
 			shou.DOLocalMove(new Vector3(0,150,0),1).OnUpdate(()=>{
 				n = (int)shou.anchoredPosition.y;
 				if(n>112){
-					if(flag){
-						flag = false;
+					if(pending){
+						pending = false;
 						Hbtn[2].set();
 						Hsx[1].set();
 						hx.setPoint(new Vector2(0,150));
@@ -78,12 +78,12 @@ public class GHelp : helpParent {
 				hx.xiuzhen();
 			});
 			yield return new WaitForSeconds(1);
-			flag = true;
+			pending = true;
 			shou.DOLocalMoveY(-150,0.5f).OnUpdate(()=>{
 				n = (int)shou.anchoredPosition.y;
 				if(n<-110){
-					if(flag){
-						flag = false;
+					if(pending){
+						pending = false;
 						Hbtn[3].set();
 						Hsx[2].set();
 						hx.gameObject.SetActive(false);
