@@ -106,7 +106,7 @@ public class GUIBezierPath : MonoBehaviour {
 
         for (int j = 0; j < anchorPointsList.Count - 1; j++) {
             for (int i = 1; i <= SEGMENT_COUNT; i++) {
-                float t = (float)i / (float)SEGMENT_COUNT;
+                float t = (float)i / SEGMENT_COUNT;
                 int nodeIndex = j;
 
                 Vector3 pix = CalculateCubicBezierPoint(t, anchorPointsList[nodeIndex], controlPointsVectors[nodeIndex][0], controlPointsVectors[nodeIndex][1], anchorPointsList[nodeIndex + 1]);
