@@ -144,9 +144,8 @@ public class GameScene : MonoBehaviour
 					int j = 0;
 					int len = infoarr.Length;
 					for (; j < len; j++) {
-						int j1 = j;
-						if (infoarr [j1] == vstr [i] [j1] && valuearr [i] [j1].Vtype == 0) {
-							valuearr [i] [j1].setValue (infoarr [j1].ToString (), 1);
+						if (infoarr [j] == vstr [i] [j] && valuearr [i] [j].Vtype == 0) {
+							valuearr [i] [j].setValue (infoarr [j].ToString (), 1);
 						}
 					}
 				}
@@ -191,7 +190,7 @@ public class GameScene : MonoBehaviour
 			}
 		}
 		//有正确的咱
-		bool flag = false;
+		bool handled = false;
 		//单词长度是否正确
 		bool issendError = true;
 		if (!wordLength.Contains (str.Length)) {
@@ -207,7 +206,7 @@ public class GameScene : MonoBehaviour
 
 			if (vstrF.Contains (str)) {
 				havewords (str);
-				flag = true;
+				handled = true;
 			} else {
 				for (int i = 0; i < vstr.Length; i++) {
 					if (str == vstr [i]) {
@@ -226,22 +225,22 @@ public class GameScene : MonoBehaviour
 								Dicyd.value = valuearr [i];
 							}
 						}
-						flag = true;
+						handled = true;
 						issendError = false;
 					}
 				}
 			}
-			if (!flag) {
+			if (!handled) {
 				int r = ep.containtype (str);
 				if (r == 2) {
 					//已经拖动过
 					tishi.single.setText (2);
 					PlaySound.Psound.playsound (PlaySound.SoundEnum.SoundWordAlready);
-					flag = true;
+					handled = true;
 				} else if (r == 1 ) {
 					//附加词汇
 					xText.Eword ();
-					flag = true;
+					handled = true;
 					issendError = false;
 					Invoke ("bonguli", 0.3f + str.Length * 0.1f);
 					PlaySound.Psound.playsound (PlaySound.SoundEnum.SoundWordBonus);
@@ -258,14 +257,14 @@ public class GameScene : MonoBehaviour
 		} else {
 			HintshakeP.cuowunum = 0;
 		}
-		if (!flag) {
+		if (!handled) {
 			if (isD) {
-				flag = true;
+				handled = true;
 				hintyd.yd (0);
 			}
 		}
 
-		if (flag) {
+		if (handled) {
 			xText.rect.gameObject.SetActive (false);
 			//清空字母的显示轨迹
 			xText.str = null;
@@ -360,11 +359,11 @@ public class GameScene : MonoBehaviour
 		//写入火星文词汇
 		if (n == spWnum) {
             float st_time = 0f;
-			int num = 0;
+			int speCount = 0;
 			CombinedLevelBean levelBean = LevelManager.GetLevelProvider ().GetLevel (ShareClass.guan);
-			num = speNum (levelBean.specialWord);
-			if (num < 10) {
-                st_time = 0.5f + num * 0.1f;
+			speCount = speNum (levelBean.specialWord);
+			if (speCount < 10) {
+                st_time = 0.5f + speCount * 0.1f;
             } else {
                 st_time = 1.5f;
             }
@@ -387,16 +386,16 @@ public class GameScene : MonoBehaviour
 
 	protected int speNum (string str)
 	{
-		int num = 0;
+		int count = 0;
 		foreach (char v in str) {
 			if (v == char.ToLower (v)) {
-				num++;
+				count++;
 			}
 		}
-		if (num == 0) {
-			num = str.Length;
+		if (count == 0) {
+			count = str.Length;
 		}
-		return num;
+		return count;
 	}
 
 	protected virtual void BeforSuccess ()
@@ -499,10 +498,10 @@ public class GameScene : MonoBehaviour
 						} else {
 							//hint来的金币
 							hintreport (j, i, length);
-							int num = PlayerPrefs.GetInt ("luckhint4_4");
-							if (num > 0) {
-								num--;
-								PlayerPrefs.SetInt ("luckhint4_4", num);
+							int freeHints = PlayerPrefs.GetInt ("luckhint4_4");
+							if (freeHints > 0) {
+								freeHints--;
+								PlayerPrefs.SetInt ("luckhint4_4", freeHints);
 								Mulhint.single.replaceText (0);
 							} else {
 								scjinbi.single.addcoin (-price);
@@ -610,7 +609,7 @@ public class GameScene : MonoBehaviour
 	{
 		List<KeyParent> kp = keylist;
 		for (int i = 0; i < kp.Count; i++) {
-			Transform temp = (Transform)Instantiate (buykprb, buykeyobj.transform);
+			Transform temp = Instantiate (buykprb, buykeyobj.transform);
 			temp.localPosition = Vector2.zero;
 			temp.localScale = Vector2.one;
 			temp.GetComponent<ArcMove> ().end = kp [i].NumInGameT.transform.position;
