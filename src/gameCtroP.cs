@@ -81,7 +81,7 @@ public class gameCtroP : GameScene
         PreLoading.instance.ScenePreAdd("finishpanl");
         PreLoading.instance.ScenePreAdd("Pause");
         PreLoading.instance.ScenePreAdd("Help");
-        if (ShareClass.languageNow == 0 && PlayerPrefs.GetInt("wordtest4_8") == 0)
+        if (ShareClass.languageNow == LanguageType.English && PlayerPrefs.GetInt("wordtest4_8") == 0)
         {
             PreLoading.instance.ScenePreAdd("DictionaryPanl");
         }
@@ -217,15 +217,14 @@ public class gameCtroP : GameScene
             wordLength.Clear();
             for (int i = 0; i < vstr.Length; i++)
             {
-                int n = i;
                 wordLength.Add(vstr[i].Length);
                 for (int j = 0; j < vstr[i].Length; j++)
                 {
 					ValueParent vp = valuearr[i][j];
 					if(vp==null)continue;
-                    vp.AddBelongWord(n);
+                    vp.AddBelongWord(i);
                     vp.onPointerClick.RemoveAllListeners();
-                    vp.onPointerClick.AddListener(() => { if (ShareClass.languageNow == 0) { PlaySound.Psound.playsound(PlaySound.SoundEnum.SoundClick); CiJieshi(vp); } });
+                    vp.onPointerClick.AddListener(() => { if (ShareClass.languageNow == LanguageType.English) { PlaySound.Psound.playsound(PlaySound.SoundEnum.SoundClick); CiJieshi(vp); } });
                 }
             }
         }
@@ -321,8 +320,7 @@ public class gameCtroP : GameScene
         vstrF.Clear();
         if (LevelManager.GetLatestLevel() == ShareClass.guan && PlayerPrefs.HasKey(ShareClass.FINISHWORD))
         {
-            string ss = PlayerPrefs.GetString(ShareClass.FINISHWORD);
-            finishw(ss);
+            finishw(PlayerPrefs.GetString(ShareClass.FINISHWORD));
         }
     }
 
@@ -381,8 +379,7 @@ public class gameCtroP : GameScene
         }
         else
             finishparent.levelCflag = false;
-        int pack = ShareClass.guan;
-        if (ReadChapter.packFinish(pack)) {
+        if (ReadChapter.packFinish(ShareClass.guan)) {
             finishparent.pageFflag = true;
             ShareClass.Pack+=1;
         }
