@@ -100,19 +100,19 @@ public class KeyParent : MonoBehaviour
         if (buykey && _numinG == 0) {
             return;
         }
-        int num = keys.Count;
-        PlaySound.Psound.playsound((PlaySound.SoundEnum)(6 + num));
+        int keyCount = keys.Count;
+        PlaySound.Psound.playsound(PlaySound.SoundEnum.SoundLetter1 + keyCount);
 
-        if (num > 1 && keys[num- 2] == this) {
-            KeyParent tkp = keys[(num - 1)];
-            keys.RemoveAt(num - 1);
+        if (keyCount > 1 && keys[keyCount- 2] == this) {
+            KeyParent tkp = keys[(keyCount - 1)];
+            keys.RemoveAt(keyCount - 1);
             tkp.transform.localScale = Vector3.one;
             tkp.gaibianzt(0);
         } else {
             if (keys.Contains(this)) {
                 return;
             } else {
-                if (num == 0) {
+                if (keyCount == 0) {
                     tishi.single.oncomplete();
                     
                 } 
