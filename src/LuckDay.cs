@@ -66,8 +66,8 @@ public class LuckDay : tanchuang {
         spainbtn.interactable = false;
         PlaySound.Psound.playsound(PlaySound.SoundEnum.SoundClick);
         int[] dd = new int[] {150,30,90,120,50,75};
-        int num = UnityEngine.Random.Range (-25,25)+60*n+1080+360+360;
-        wheeltran.DORotate(new Vector3(0, 0, num), 3f, RotateMode.FastBeyond360).SetEase(Ease.InOutQuad);
+        int angle = UnityEngine.Random.Range (-25,25)+60*n+1080+360+360;
+        wheeltran.DORotate(new Vector3(0, 0, angle), 3f, RotateMode.FastBeyond360).SetEase(Ease.InOutQuad);
         scjinbi.single.addcoin(dd[n], jinbis[n], 3f);
         backAction(transform, 4.6f);
         Spainaction();
@@ -81,11 +81,11 @@ public class LuckDay : tanchuang {
 	}
     IEnumerator dengzhuan() {
         yield return new WaitForSeconds (0.3f);
-        int n = 0;
+        int angle = 0;
         while (true)
         {
-            n = (n + 60) % 360;
-            deng.localEulerAngles = new Vector3(0, 0, n);
+            angle = (angle + 60) % 360;
+            deng.localEulerAngles = new Vector3(0, 0, angle);
             yield return new WaitForSeconds (0.5f/sudu);
         }
     }

@@ -32,8 +32,8 @@ public class LuckyWheel : tanchuang {
 		guanbtn.SetActive (false);
 		scjinbi.single.addcoin (-cost);
 		int n = NewCelue.single.LuckSelect ();
-		int num = Random.Range (-25, 25) + 72 * n + 1080 + 360 + 360;
-		wheeltran.DORotate (new Vector3 (0, 0, num), 3f, RotateMode.FastBeyond360).SetEase (Ease.InOutQuad);
+		int angle = Random.Range (-25, 25) + 72 * n + 1080 + 360 + 360;
+		wheeltran.DORotate (new Vector3 (0, 0, angle), 3f, RotateMode.FastBeyond360).SetEase (Ease.InOutQuad);
 		jiangli (n);
 		backAction (transform, 4.6f);
 	}
