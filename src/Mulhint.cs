@@ -53,11 +53,11 @@ public class Mulhint : MonoBehaviour
     public void replaceText(int n)
     {
         if (n == 0) {
-            int num = PlayerPrefs.GetInt("luckhint4_4");
-            hintTran.Find("Text").GetComponent<Text>().text = num > 0 ? "x" + num : NewCelue.single.GethintPrice().ToString();
+            int freeHints = PlayerPrefs.GetInt("luckhint4_4");
+            hintTran.Find("Text").GetComponent<Text>().text = freeHints > 0 ? "x" + freeHints : NewCelue.single.GethintPrice().ToString();
         } else {
-            int num = PlayerPrefs.GetInt("luckletterhint4_4");
-            mulhintTran.Find("Text").GetComponent<Text>().text = num > 0 ? "x" + num : NewCelue.single.GetLetterHintsCoins(seletkey).ToString();
+            int freeLetterHints = PlayerPrefs.GetInt("luckletterhint4_4");
+            mulhintTran.Find("Text").GetComponent<Text>().text = freeLetterHints > 0 ? "x" + freeLetterHints : NewCelue.single.GetLetterHintsCoins(seletkey).ToString();
         }
     }
 
@@ -103,11 +103,11 @@ public class Mulhint : MonoBehaviour
             return;
         }
         int price = NewCelue.single.GetLetterHintsCoins(seletkey);
-        int num = PlayerPrefs.GetInt("luckletterhint4_4");
+        int freeLetterHints = PlayerPrefs.GetInt("luckletterhint4_4");
         if (tanchuang.ishaveNowPopup()) {
             tanchuang.nowPopup.tyback();
-        } else if (num > 0) {
-            PlayerPrefs.SetInt("luckletterhint4_4", num - 1);
+        } else if (freeLetterHints > 0) {
+            PlayerPrefs.SetInt("luckletterhint4_4", freeLetterHints - 1);
         } else if (scjinbi.single.coin < price) {
             PlaySound.Psound.playsound(PlaySound.SoundEnum.SoundClick);
             shangcParent.shangcbtn(false);
