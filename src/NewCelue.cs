@@ -175,8 +175,7 @@ public class NewCelue {
     }
     
     public string getAskFrendcontent(){
-        string t=config.Strategies.AskFriends_words.getValue()+"https://share.example/app";
-        return t;
+        return config.Strategies.AskFriends_words.getValue()+"https://share.example/app";
     }
     public string getAskFrendImcontent(){
         string t=config.Strategies.AskFriends_words.getValue();
@@ -268,9 +267,7 @@ public class NewCelue {
             int fenzu=int.Parse(str[0]);
             if(ShareClass.Pack<=fenzu){
                 string[] arr=str[1].Split('-');
-                int m=UnityEngine.Random.Range(int.Parse(arr[0]),int.Parse(arr[1]));
-
-                return m;
+                return UnityEngine.Random.Range(int.Parse(arr[0]),int.Parse(arr[1]));
             }
         }
         return UnityEngine.Random.Range(90,100);
@@ -304,16 +301,16 @@ public class NewCelue {
         if(PlayerPrefs.HasKey("rted")){
             return -1;
         }
-        int m=ShareClass.guan+1;
+        int levelNumber=ShareClass.guan+1;
         ReviewItemBean review=config.Strategies.Review.TypeArr[Rtype];
         string[] arr=review.Level.Split(',');
         for(int i=0,max=arr.Length;i<max;i++){
-            if(m.ToString().Equals(arr[i])){
+            if(levelNumber.ToString().Equals(arr[i])){
                 if(ShareClass.guan<=PlayerPrefs.GetInt(ShareClass.RateLArr[ShareClass.languageNow])){
                     return -1;
                 }
-                string[] arr2=review.Type.Split(',');
-                return int.Parse(arr2[i]);
+                string[] types=review.Type.Split(',');
+                return int.Parse(types[i]);
             }
         }
         return -1;
@@ -324,8 +321,7 @@ public class NewCelue {
         }else{
 
             string reviewKey = string.Format("Ratetext{0}", n);
-            string str = LanguageService.Instance.GetStringByKey(reviewKey, string.Empty);
-            return str;
+            return LanguageService.Instance.GetStringByKey(reviewKey, string.Empty);
         }
         
     }
@@ -619,11 +615,11 @@ public class NewCelue {
         
     public List<int> skipnum(int L,int w){
         List<int> skipdata=skip.SkipLevelsTimes_Letter_Words_X;
-        List<int> n=new List<int>();
+        List<int> thresholds=new List<int>();
         for(int i=0;i<skipdata.Count;i++){
-            n.Add(skipdata[i]*L*w);
+            thresholds.Add(skipdata[i]*L*w);
         }
-        return n;
+        return thresholds;
     }
 
 
@@ -641,8 +637,8 @@ public class NewCelue {
 
 
     public bool IsTestWordContry(){
-        string Country=config.Strategies.Test_Level_TestCountry_V4_8.ToLower();
-        string[] str=Country.Split(',');
+        string testCountries=config.Strategies.Test_Level_TestCountry_V4_8.ToLower();
+        string[] str=testCountries.Split(',');
         string country=PlayerPrefs.GetString("Contry");
         for(int i=0;i<str.Length;i++){
             if(country.Equals(str[i])){
