@@ -33,7 +33,7 @@ public class PageControl : MonoBehaviour {
 		}
 		cont.sizeDelta = new Vector2(1080, containH);
 		for (int i=0; i<pageNum; i++) {
-			Transform go = Instantiate(page) as Transform;
+			Transform go = Instantiate(page);
 			go.SetParent(cont);
 			go.localScale = Vector2.one;
 			pangePanl apage = go.GetComponent<pangePanl>();

@@ -25,7 +25,7 @@ public class PlaySound : MonoBehaviour {
 
     public void playsound(SoundEnum type)
     {
-        if ((int)PlayerPrefs.GetInt("Sound") == 1)
+        if (PlayerPrefs.GetInt("Sound") == 1)
         {
             AS.PlayOneShot(soundtype[(int)type]);
         }
