@@ -63,10 +63,10 @@ public class PreLoading : MonoBehaviour
         yield return request;
         // A load that the theme change or a removal has made stale is dropped.
         if (null != request && t == theme && (System.Array.IndexOf(namearr, name) != -1 || GlobalandTime.Contains(name) || Scenearr.Contains(name))) {
-            GameObject gameObject = request.asset as GameObject;
+            GameObject prefab = request.asset as GameObject;
             // The entry is stored only when the load finishes; until then gettranForname loads the
             // prefab synchronously.
-            pretran[name] = gameObject.GetComponent<Transform>();
+            pretran[name] = prefab.GetComponent<Transform>();
         }
     }
 
@@ -112,8 +112,7 @@ public class PreLoading : MonoBehaviour
     }
 
     Transform loadpreforName(string name) {
-        Transform tran = Resources.Load<Transform>(string.Format("Prefabs\\{0}{1}", ShareClass.Theme == 0 ? "old\\" : "theme\\Theme_", name));
-        return tran;
+        return Resources.Load<Transform>(string.Format("Prefabs\\{0}{1}", ShareClass.Theme == 0 ? "old\\" : "theme\\Theme_", name));
     }
 
     public void loadScene(string name) {
