@@ -16,9 +16,8 @@ public class GameMatch : MonoBehaviour {
         initVpanlSize();
     }
     private void initVpanlSize() {
-        Vector2 V = valueP.rect.size;
         vpanlSize.x = canvasSize.x - vpanlSize.x;
-        vpanlSize.y = V.y - vpanlSize.y;
+        vpanlSize.y = valueP.rect.size.y - vpanlSize.y;
         Generalfunction.instance.setPanV(vpanlSize);
     }
 	

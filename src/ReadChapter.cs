@@ -76,18 +76,18 @@ public class ReadChapter : MonoBehaviour
         ShareClass.Maxletter.Clear();
         for (int i = 0; i < indexPackNum; ++i)
         {
-            int[] listNum = (int[])packValue(i);
-            int temp = 0;
+            int[] listNum = packValue(i);
+            int maxLetters = 0;
             for (int j = listNum[0]; j < listNum[0] + listNum[1]; ++j)
             {
                 cross.model.CombinedLevelBean level = cross.model.LevelManager.GetLevelProvider().GetLevel(j);
-                if (level != null && level.levelBean.words.Length > temp)
+                if (level != null && level.levelBean.words.Length > maxLetters)
                 {
-                    temp = level.levelBean.words.Length;
+                    maxLetters = level.levelBean.words.Length;
                 }
             }
 
-			ShareClass.Maxletter.Add( temp);
+			ShareClass.Maxletter.Add( maxLetters);
         }
     }
 
