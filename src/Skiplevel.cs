@@ -23,12 +23,12 @@ public class Skiplevel : tanchuang
 
     public static void isopen()
     {
-        int num = PlayerPrefs.GetInt("skiplevelnum4_4") + 1;
-        PlayerPrefs.SetInt("skiplevelnum4_4", num);
+        int wrongWords = PlayerPrefs.GetInt("skiplevelnum4_4") + 1;
+        PlayerPrefs.SetInt("skiplevelnum4_4", wrongWords);
         if (!NewCelue.single.SkipLevelActive(letternum)) {
             return;
         }
-        if (NewCelue.single.skipnum(letternum, wordnum).Contains(num)) {
+        if (NewCelue.single.skipnum(letternum, wordnum).Contains(wrongWords)) {
             CreatPrefabsForName("Skiplevel", 0, true);
         }
     }

@@ -16,12 +16,12 @@ public class SlotDay : tanchuang {
 	public void spin()
 	{
 		Psound.playsound(SoundEnum.SoundClick);
-		int num = NewCelue.single.getSpinCoin ();
-		StartCoroutine (zhunandong (0, num / 100));
-		int num1 = num % 100;
-		StartCoroutine (zhunandong (1, num1 / 10));
-		StartCoroutine (zhunandong (2, num1 % 10));
-		scjinbi.single.addcoin (num,transform, 4.0f);
+		int spinCoin = NewCelue.single.getSpinCoin ();
+		StartCoroutine (zhunandong (0, spinCoin / 100));
+		int lastTwoDigits = spinCoin % 100;
+		StartCoroutine (zhunandong (1, lastTwoDigits / 10));
+		StartCoroutine (zhunandong (2, lastTwoDigits % 10));
+		scjinbi.single.addcoin (spinCoin,transform, 4.0f);
 		spinbtn.interactable = false;
 		Invoke ("guanbi", 5.5f);
 		dailyjibi.dong();
@@ -75,9 +75,9 @@ public class SlotDay : tanchuang {
 	private int randif(int n)
 	{
 		while (true) {
-			int num = Random.Range (0, 10);
-			if (num != n) {
-				return num;
+			int digit = Random.Range (0, 10);
+			if (digit != n) {
+				return digit;
 			}
 		}
 	}
