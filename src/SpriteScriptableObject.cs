@@ -56,9 +56,9 @@ public class SpriteScriptableObject : ScriptableObject  {
 		nameSpriteDir.Clear();
 		string nowpic=list [0].name;
 
-		bool flag = false;
+		bool letterSprites = false;
 		if (nowpic.Length == 1) {
-			flag=true;
+			letterSprites=true;
 		}
 
 
@@ -66,7 +66,7 @@ public class SpriteScriptableObject : ScriptableObject  {
 			
 		{
 			
-			if(flag)
+			if(letterSprites)
 			{
 				string tmpstr=list[i].name.ToUpper();
 				if(mackeymap.ContainsKey(tmpstr))

@@ -15,11 +15,11 @@ public class finishpanl : finishparent {
 
 		}
 
-        bool flag = NewCelue.single.LuckWheelActive();
+        bool luckWheelOn = NewCelue.single.LuckWheelActive();
 
-        luckyw.SetActive(flag);
+        luckyw.SetActive(luckWheelOn);
 
-        GetComponent<RectTransform>().sizeDelta = new Vector2(915, flag ? 1380 : 1280);
+        GetComponent<RectTransform>().sizeDelta = new Vector2(915, luckWheelOn ? 1380 : 1280);
 	}
 	protected override float Pagefinish ()
 	{

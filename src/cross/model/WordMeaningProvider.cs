@@ -75,10 +75,10 @@ namespace cross.model
 
         public WordMeaningBean GetWordMeaning(string word)
         {
-            WordMeaningBean obj;
-            if (wordMeanings.TryGetValue(word.ToLower(), out obj))
+            WordMeaningBean meaning;
+            if (wordMeanings.TryGetValue(word.ToLower(), out meaning))
             {
-                return obj;
+                return meaning;
             }
 
             return null;

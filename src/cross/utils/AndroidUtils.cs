@@ -12,15 +12,15 @@ namespace cross.utils
             AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
             AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
             AndroidJavaClass context = new AndroidJavaClass("android.content.Context");
-            AndroidJavaObject TELEPHONY_SERVICE = currentActivity.Call<AndroidJavaObject>("getSystemService", context.GetStatic<string>("TELEPHONY_SERVICE"));
+            AndroidJavaObject telephonyManager = currentActivity.Call<AndroidJavaObject>("getSystemService", context.GetStatic<string>("TELEPHONY_SERVICE"));
 
-            string ScreenCaptureFileString = TELEPHONY_SERVICE.Call<string>("getNetworkCountryIso");
-            Debug.Log("iso Code:" + ScreenCaptureFileString);
-            if (string.IsNullOrEmpty(ScreenCaptureFileString))
+            string isoCode = telephonyManager.Call<string>("getNetworkCountryIso");
+            Debug.Log("iso Code:" + isoCode);
+            if (string.IsNullOrEmpty(isoCode))
             {
-                ScreenCaptureFileString = "null";
+                isoCode = "null";
             }
-            return ScreenCaptureFileString;
+            return isoCode;
         }
 
         public static string ScreenCapture(string saveName)
