@@ -40,8 +40,7 @@ public class box7day : tanchuang
     }
 	protected void init() {
         giftpanldong(num, 0.3f);
-        string str = LanguageService.Instance.GetStringByKey("DayBoxcontent1");
-        contentarr = str.Split(new char[] { ','});
+        contentarr = LanguageService.Instance.GetStringByKey("DayBoxcontent1").Split(new char[] { ','});
         days = PlayerPrefs.GetInt("serialday4_7");
         num = days % 7;
         now = num;
@@ -91,7 +90,7 @@ public class box7day : tanchuang
                 daytext.text = string.Format("{0}{1}", daystr(), i + 1);
                 Text cointext = transform.Find(day + "/coin").GetComponent<Text>();
                 if(i!=6)
-                ((Image)transform.Find(day + "/guang").GetComponent<Image>()).color = Color.clear;
+                transform.Find(day + "/guang").GetComponent<Image>().color = Color.clear;
 				cointext.text = arr[i].ToString();
             }
         }
@@ -365,8 +364,8 @@ public class box7day : tanchuang
         Image _dayim = day.GetComponent<Image>();
         Vector2 size=day.sizeDelta;
         RectTransform guang = day.Find("guang") as RectTransform;
-        int n1 = !flag ? 90 : 130;
-        DOTween.To(()=>size.x,x=>size.x=x,n1,0.3f)
+        int endWidth = !flag ? 90 : 130;
+        DOTween.To(()=>size.x,x=>size.x=x,endWidth,0.3f)
             .OnUpdate(()=>
             {
                 day.sizeDelta=size;
@@ -413,7 +412,7 @@ public class box7day : tanchuang
                 }
                 guang.sizeDelta=new Vector2(a,a);
         });
-        int n2 = 24;
+        int endFontSize = 24;
         int fontsize = 30;
         float _fw = 1;
         float _w = 80;
@@ -421,7 +420,7 @@ public class box7day : tanchuang
         if (flag)
         {
             _daytext.text = string.Format("{0} {1}", daystr(), n + 1); 
-            n2 = 30;
+            endFontSize = 30;
             fontsize = 24;
             _fw = -1;
             _w = 120;
@@ -432,7 +431,7 @@ public class box7day : tanchuang
             _daytext.text = string.Format("{0}{1}", daystr(), n + 1);
         }
         float time = 0;
-        DOTween.To(() => fontsize, x => fontsize = x, n2, 0.3f).OnUpdate(() =>
+        DOTween.To(() => fontsize, x => fontsize = x, endFontSize, 0.3f).OnUpdate(() =>
         {
             time += Time.deltaTime;
             float t = Time.deltaTime / 0.3f * _fw;
