@@ -66,9 +66,9 @@ public class choujiang : tanchuang
     void spinzhuan()
     {
         StartCoroutine(zhunandong(0, n / 100));
-        int n1 = n % 100;
-        StartCoroutine(zhunandong(1, n1 / 10));
-        StartCoroutine(zhunandong(2, n1 % 10));
+        int lastTwoDigits = n % 100;
+        StartCoroutine(zhunandong(1, lastTwoDigits / 10));
+        StartCoroutine(zhunandong(2, lastTwoDigits % 10));
         scjinbi.single.addcoin(n, transform, 4);
         spinobj.SetActive(false);
         Invoke("AfterSpan", 5.5f);
@@ -104,20 +104,20 @@ public class choujiang : tanchuang
     }
     IEnumerator zhunandong(int n, int num)
     {
-        int n1 = 0;
+        int step = 0;
         int x = 240 * (n - 1);
         int z = randif(0);
         text[n + 3].text = z.ToString();
-        int m = 20 + 5 * n;
-        float nn = 0.1f;
+        int stepCount = 20 + 5 * n;
+        float stepTime = 0.1f;
         while (true)
         {
-            btn[n].DOLocalMoveY(-240, nn).SetEase(Ease.Linear);
-            btn[n + 3].DOLocalMoveY(0, nn).SetEase(Ease.Linear);
-            yield return new WaitForSeconds(nn);
+            btn[n].DOLocalMoveY(-240, stepTime).SetEase(Ease.Linear);
+            btn[n + 3].DOLocalMoveY(0, stepTime).SetEase(Ease.Linear);
+            yield return new WaitForSeconds(stepTime);
 
-            n1++;
-            if (n1 == m)
+            step++;
+            if (step == stepCount)
             {
                 break;
             }
@@ -126,8 +126,8 @@ public class choujiang : tanchuang
                 btn[n].anchoredPosition = new Vector2(x, 0);
                 btn[n + 3].anchoredPosition = new Vector2(x, 240);
                 text[n].text = z.ToString();
-                if (n1 > m - 6) nn += 0.05f;
-                if (n1 == m - 1)
+                if (step > stepCount - 6) stepTime += 0.05f;
+                if (step == stepCount - 1)
                 {
                     z = num;
                 }
@@ -140,8 +140,8 @@ public class choujiang : tanchuang
     {
         while (true)
         {
-            int m = Random.Range(0, 10);
-            if (m != n) return m;
+            int digit = Random.Range(0, 10);
+            if (digit != n) return digit;
         }
     }
 
