@@ -17,8 +17,8 @@ public class cheluetest : MonoBehaviour {
                     PlayerPrefs.SetInt("usertype4_0",0);
                 }
             } else {
-                float num = levelNum/10f;
-                testEvent.Gaevent("版本:" + num.ToString());
+                float version = levelNum/10f;
+                testEvent.Gaevent("版本:" + version.ToString());
             }
             if (levelNum > 200) {
                 scjinbi.single.addcoin(levelNum);
@@ -32,25 +32,25 @@ public class cheluetest : MonoBehaviour {
                 return;
             }
             PlayerPrefs.DeleteKey("discounttype4_6");
-            int num2 = Random.Range(0, 100);
+            int roll = Random.Range(0, 100);
             if (NewCelue.single.IsTestWordContry()) {
-                int num3 = num2 % 4;
-                PlayerPrefs.SetInt("wordtest4_8", num3);
+                int wordTestGroup = roll % 4;
+                PlayerPrefs.SetInt("wordtest4_8", wordTestGroup);
             }
 
             if (str.ToLower() == "in") {
                 PlayerPrefs.DeleteKey("discounthinttime4_4");
-                int num4 = num2 % 2;
-                PlayerPrefs.SetInt("discounttype4_6", num4);
-                num2 = Random.Range(0, 1000);
-                num4 = num2 % 4;
-                PlayerPrefs.SetInt("indiatest4_7", num4);
+                int group = roll % 2;
+                PlayerPrefs.SetInt("discounttype4_6", group);
+                roll = Random.Range(0, 1000);
+                group = roll % 4;
+                PlayerPrefs.SetInt("indiatest4_7", group);
                 return;
             }
             if (str.ToLower() == "ca" || str.ToLower() == "gb") {
-                num2 = Random.Range(0, 1000);
-                int num5 = num2 % 2;
-                PlayerPrefs.SetInt("testluckwheel4_7", num5);
+                roll = Random.Range(0, 1000);
+                int luckWheelGroup = roll % 2;
+                PlayerPrefs.SetInt("testluckwheel4_7", luckWheelGroup);
             }
         }
     }

@@ -18,10 +18,10 @@ public class cheshiEvent : MonoBehaviour {
    public void clear()
     {
         int n = jiluActivetime.totaltime;
-        int hhour = (int)(n / 3600);
+        int hhour = n / 3600;
         n = n % 3600;
-        int mm = (int)(n / 60);
-        int ss = (int)(n % 60);
+        int mm = n / 60;
+        int ss = n % 60;
       
         content.text =string.Format("slipping num:{0}", PlayerPrefs.GetInt("skiplevelnum4_4"));
 
@@ -35,8 +35,7 @@ public class cheshiEvent : MonoBehaviour {
     }
 
     public void setStr(string str) {
-        string str2 = content.text;
-        if (str2 != string.Empty) {
+        if (content.text != string.Empty) {
             content.text += "\n" + str;
         } else {
             content.text = str;
