@@ -149,7 +149,7 @@ public class finishparent : tanchuang
             y = Y[1];
             jindu.single.add(suyadd);
             suyeM.single.addsuye(suyadd, suyeaddP, mtime);
-            mtime += 0.5f + (float)suyadd * 0.1f;
+            mtime += 0.5f + suyadd * 0.1f;
             Againobj.SetActive(false);
         }
         else
@@ -170,11 +170,11 @@ public class finishparent : tanchuang
                 string endtext = LanguageService.Instance.GetStringByKey("BonusWords");
                 BonusText.text = string.Format("{0} {1}", Epanl.Ewnum, endtext);
             }
-            int num = Etextps.total;
-            BonusNumtext.text = "+" + num.ToString();
-            scjinbi.single.addcoin(num, BonusaddP, mtime);
-            ShareClass.AddBonusCnt(num);
-            jnum = num;
+            int bonusCoins = Etextps.total;
+            BonusNumtext.text = "+" + bonusCoins.ToString();
+            scjinbi.single.addcoin(bonusCoins, BonusaddP, mtime);
+            ShareClass.AddBonusCnt(bonusCoins);
+            jnum = bonusCoins;
             if (jnum > 10)
                 jnum = 10;
         }
