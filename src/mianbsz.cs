@@ -22,10 +22,10 @@ public class mianbsz : MonoBehaviour {
             int dh = py-750;
             int bignum = dh/200;
             dh %= 200;
-            int siae = (int)(dh%70);
-            bool flag = siae<=35?false:true;
-            siae = (int)(dh/70);
-            if(flag) {
+            int siae = dh%70;
+            bool roundUp = siae<=35?false:true;
+            siae = dh/70;
+            if(roundUp) {
                 siae++;
             }
             chuangj(bignum,siae);
