@@ -44,34 +44,34 @@ public class theme_help : helpParent {
     }
 
     IEnumerator Actor() {
-        bool flag = true;
+        bool pending = true;
         int tempoint;
         yield return new WaitForSeconds(0.3f);
         while (true) {
             shou.gameObject.SetActive(true);
-            flag = true;
+            pending = true;
             shou.DOLocalMoveX(-150, 1).OnUpdate(() => {
                 tempoint = (int)shou.anchoredPosition.x;
                 if (tempoint == -150) {
-                    if (flag) {
-                        flag = false;
+                    if (pending) {
+                        pending = false;
                         vp.gameObject.SetActive(true);
                         vp.sizeDelta = new Vector2(50, 100);
                         value[0].SetActive(true);
                         xian.anchorPointsList.Add(shou.localPosition);
                     }
                 }
-                if (!flag) {
+                if (!pending) {
                     xian.updateLastAnchorPoint(shou.localPosition);
                 }
             });
             yield return new WaitForSeconds(1);
-            flag = true;
+            pending = true;
             shou.DOLocalMoveX(150, 1).OnUpdate(() => {
                 tempoint = (int)shou.anchoredPosition.x;
                 if (tempoint > 148) {
-                    if (flag) {
-                        flag = false;
+                    if (pending) {
+                        pending = false;
                         vp.sizeDelta = new Vector2(130, 100);
                         value[1].SetActive(true);
                         xian.anchorPointsList.Add(shou.localPosition);
@@ -80,12 +80,12 @@ public class theme_help : helpParent {
                 xian.updateLastAnchorPoint(shou.localPosition);
             });
             yield return new WaitForSeconds(1);
-            flag = true;
+            pending = true;
             shou.DOLocalMove(new Vector3(0, 150), 1).OnUpdate(() => {
                 tempoint = (int)shou.anchoredPosition.y;
                 if (tempoint > 148) {
-                    if (flag) {
-                        flag = false;
+                    if (pending) {
+                        pending = false;
                         vp.sizeDelta = new Vector2(210, 100);
                         value[2].SetActive(true);
                         xian.anchorPointsList.Add(shou.localPosition);
@@ -94,12 +94,12 @@ public class theme_help : helpParent {
                 xian.updateLastAnchorPoint(shou.localPosition);
             });
             yield return new WaitForSeconds(1);
-            flag = true;
+            pending = true;
             shou.DOLocalMoveY(-150, 0.5f).OnUpdate(() => {
                 tempoint = (int)shou.anchoredPosition.y;
                 if (tempoint < -148) {
-                    if (flag) {
-                        flag = false;
+                    if (pending) {
+                        pending = false;
                         vp.sizeDelta = new Vector2(290, 100);
                         value[3].SetActive(true);
                     }
