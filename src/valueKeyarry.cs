@@ -14,11 +14,11 @@ public class valueKeyarry : MonoBehaviour {
     public ValueParent Getvbtn() {
         ValueParent value;
         if (Valuelist.Count == 0) {
-            Transform obj = Instantiate(Valuebtn) as Transform;
-            obj.SetParent(valuePanl);
-            obj.localScale = Vector2.one;
-            obj.localPosition = new Vector3(0, 0, -10f);
-            value = obj.GetComponent<ValueParent>();
+            Transform tran = Instantiate(Valuebtn);
+            tran.SetParent(valuePanl);
+            tran.localScale = Vector2.one;
+            tran.localPosition = new Vector3(0, 0, -10f);
+            value = tran.GetComponent<ValueParent>();
         } else {
             value = Valuelist[0];
             value.gameObject.SetActive(true);
@@ -30,11 +30,11 @@ public class valueKeyarry : MonoBehaviour {
     public KeyParent Getkbtn() {
         KeyParent key;
         if (keylist.Count == 0) {
-            Transform obj = Instantiate(Keybtn) as Transform;
-            obj.SetParent(keyPanl);
-            obj.localScale = Vector2.one;
-            obj.localPosition = Vector3.zero;
-            key = obj.GetComponent<KeyParent>();
+            Transform tran = Instantiate(Keybtn);
+            tran.SetParent(keyPanl);
+            tran.localScale = Vector2.one;
+            tran.localPosition = Vector3.zero;
+            key = tran.GetComponent<KeyParent>();
         } else {
             key = keylist[0];
             key.keySetForbuy(false);
