@@ -22,10 +22,10 @@ public class wordtype : MonoBehaviour
 	{
 		type.text = p.PartOfSpeech;
 		int count = p.MeaningList.Count;
-		VerticalLayoutGroup component = Meaning.GetComponent<VerticalLayoutGroup>();
+		VerticalLayoutGroup layout = Meaning.GetComponent<VerticalLayoutGroup>();
 		if (count > 1)
 		{
-			component.padding.left = leftnum;
+			layout.padding.left = leftnum;
 			for (int i = 0; i < count; i++)
 			{
 				Create(p.MeaningList[i], i + 1);
@@ -34,7 +34,7 @@ public class wordtype : MonoBehaviour
 		else
 		{
 			Create(p.MeaningList[0]);
-			component.padding.left = 70;
+			layout.padding.left = 70;
 		}
 	}
 
@@ -63,12 +63,12 @@ public class wordtype : MonoBehaviour
 
 	private Wtext tcreat()
 	{
-		Transform transform = UnityEngine.Object.Instantiate(Wttran);
-		Wtext component = transform.GetComponent<Wtext>();
-		transform.SetParent(Meaning);
-		transform.localScale = Vector3.one;
-		transform.localPosition = Vector3.zero;
-		return component;
+		Transform tran = UnityEngine.Object.Instantiate(Wttran);
+		Wtext wtext = tran.GetComponent<Wtext>();
+		tran.SetParent(Meaning);
+		tran.localScale = Vector3.one;
+		tran.localPosition = Vector3.zero;
+		return wtext;
 	}
 
 	private void Start()
