@@ -96,11 +96,11 @@ public class xsTextP : MonoBehaviour
         }
         else
         {
-            Transform t2 = Instantiate(xingpfab);
-            t2.SetParent(Ewposition);
-            t2.localScale = Vector2.one;
-            t2.localPosition = Vector2.zero;
-            t = t2.GetComponent<Image>();
+            Transform tran = Instantiate(xingpfab);
+            tran.SetParent(Ewposition);
+            tran.localScale = Vector2.one;
+            tran.localPosition = Vector2.zero;
+            t = tran.GetComponent<Image>();
             t.sprite = xingspr;
         }
         return t;
