@@ -13,42 +13,40 @@ public class xtthems : xsTextP {
     public override void gengxingtext() {
         rect.gameObject.SetActive(value: true);
         this.str = string.Empty;
-        KeyParent[] array = KeyParent.keys.ToArray();
-        for (int i = 0; i < array.Length; i++) {
-            str += array[i].tvalue;
+        KeyParent[] keys = KeyParent.keys.ToArray();
+        for (int i = 0; i < keys.Length; i++) {
+            str += keys[i].tvalue;
         }
         this.startReady(this.str);
-        int num = this.str.Length * 90;
-        this.rect.sizeDelta = new Vector2((float)(75 + num), 170f);
+        this.rect.sizeDelta = new Vector2(75 + this.str.Length * 90, 170f);
     }
 
     public override void Texttest(string Tstr) {
         this.str = Tstr;
         this.startReady(this.str);
-        int num = this.str.Length * 90;
-        this.rect.sizeDelta = new Vector2((float)(75 + num), 170f);
+        this.rect.sizeDelta = new Vector2(75 + this.str.Length * 90, 170f);
     }
 
     private void startReady(string str) {
         try {
             for (int i = 0; i < this.now.Count; i++) {
-                Transform transform = this.now[i];
-                transform.gameObject.SetActive(value: false);
-                this.beiy.Add(transform);
+                Transform tile = this.now[i];
+                tile.gameObject.SetActive(value: false);
+                this.beiy.Add(tile);
             }
             this.now.Clear();
-            char[] array = str.ToCharArray();
-            int num = array.Length;
-            float num2 = -(num - 1) / 2f * 90f;
-            Vector3 vector = this.lp;
-            vector.x += num2;
-            vector.y += 6.3f;
-            for (int j = 0; j < num; j++) {
-                Transform transform2 = this.get();
-                transform2.GetComponent<Image>().sprite = MySprite.GetScenSprite(array[j].ToString());
-                transform2.GetComponent<RectTransform>().anchoredPosition = vector;
-                vector.x += 90f;
-		this.now.Add(transform2);
+            char[] chars = str.ToCharArray();
+            int count = chars.Length;
+            float offsetX = -(count - 1) / 2f * 90f;
+            Vector3 pos = this.lp;
+            pos.x += offsetX;
+            pos.y += 6.3f;
+            for (int j = 0; j < count; j++) {
+                Transform tile = this.get();
+                tile.GetComponent<Image>().sprite = MySprite.GetScenSprite(chars[j].ToString());
+                tile.GetComponent<RectTransform>().anchoredPosition = pos;
+                pos.x += 90f;
+		this.now.Add(tile);
             }
         } catch (Exception) {
         }
@@ -56,8 +54,8 @@ public class xtthems : xsTextP {
 
     public override void moveRedy() {
         for (int i = 0; i < this.now.Count; i++) {
-            Transform transform = this.now[i];
-            transform.SetParent(this.transform);
+            Transform tile = this.now[i];
+            tile.SetParent(this.transform);
         }
     }
 }
