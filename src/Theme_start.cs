@@ -96,8 +96,7 @@ public class Theme_start : MonoBehaviour
             sujdText.text = string.Format("{0}/{1}", nowg, zz);
             sumax.SetActive(false);
         }
-        Sprite sp = suye.Growsprite();
-        su.sprite = sp;
+        su.sprite = suye.Growsprite();
     }
 
 

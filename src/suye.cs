@@ -109,8 +109,7 @@ public class suye : MonoBehaviour {
             iname = "shu";
         else iname = "shu0";
         iname += Grownum.ToString();
-        Sprite spr = sso.nameSpriteDir[iname];
-        return spr;
+        return sso.nameSpriteDir[iname];
     }
     static int Grow()
     {
