@@ -26,8 +26,7 @@ public class ValueParent : buttonevent {
     public void setSize(float size)
     {
         float scalenum = size / vsize;
-        Vector3 vscale=new Vector3(scalenum,scalenum,1);
-        xingpanl.transform.localScale=vscale;
+        xingpanl.transform.localScale=new Vector3(scalenum,scalenum,1);
         if(istheme){
             size=size*190/172*1.0166667f;
         }

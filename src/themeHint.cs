@@ -13,8 +13,7 @@ public class themeHint : MonoBehaviour
     public Image im;
     void Start()
     {
-        float size1 = size/ 120;
-        transform.DOScale(size1,0.5f);
+        transform.DOScale(size / 120, 0.5f);
         transform.DOLocalRotate(new Vector3(0,0,-720),0.5f,RotateMode.FastBeyond360);
         im.sprite = MySprite.GetScenSprite(Value);
     }

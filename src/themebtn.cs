@@ -14,8 +14,7 @@ public class themebtn : MonoBehaviour
     {
         BoxCollider2D box = transform.GetComponent<BoxCollider2D>();
         RectTransform rect = transform.GetComponent<RectTransform>();
-        Vector2 siz = rect.sizeDelta;
-        box.size = siz;
+        box.size = rect.sizeDelta;
     }
 
 
