@@ -24,8 +24,7 @@ public class pagelevel : MonoBehaviour {
         title.text = ReadChapter.packname[page];
 
         string imname = "gqtp";
-        string n = (page + 1).ToString();
-        imname += n;
+        imname += (page + 1).ToString();
         imtitle.sprite = MySprite.GetScenSprite(imname);
 
         string maxletter = Language.LanguageService.Instance.GetStringByKey("Letter Max", string.Empty);

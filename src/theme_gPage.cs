@@ -29,8 +29,7 @@ public class theme_gPage : MonoBehaviour
                 rect.anchoredPosition = new Vector2(0, -1350);
             else
             {
-                int a1 = 300 + 150 * num;
-                rect.anchoredPosition = new Vector2(0, -a1);
+                rect.anchoredPosition = new Vector2(0, -(300 + 150 * num));
             }
 
         }
