@@ -14,7 +14,7 @@ public class jiluActivetime : MonoBehaviour {
 
 		totaltime = PlayerPrefs.GetInt ("activetime");
 
-		if (ShareClass.languageNow == 0) 
+		if (ShareClass.languageNow == Language.LanguageType.English) 
 		{
 			
 			StartCoroutine(timerun());

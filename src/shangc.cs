@@ -52,9 +52,9 @@ public class shangc : shangcParent
             rect.anchoredPosition = new Vector2(0, 55);
 			string name = string.Format("shop-special-{0}", ShareClass.languageNow);
 			titleima.sprite = MySprite.GetLanguesprite (name);
-            if (ShareClass.languageNow == 0)
+            if (ShareClass.languageNow == Language.LanguageType.English)
             {
-                // The limit marker shows only for language index 0.
+                // The limit marker shows only for English.
                 limit.SetActive(true);
             }
             else
