@@ -33,7 +33,7 @@ public class Dicyd : tanchuang
 
 	public new static void Open()
 	{
-		if (ShareClass.languageNow == 0 && dicing)
+		if (ShareClass.languageNow == Language.LanguageType.English && dicing)
 		{
 			CreatPrefabsForName("Dicyd", 0f, false);
 		};

@@ -38,7 +38,7 @@ public class FbSavepanl : tanchuang {
 			this.sinOutobj.SetActive (false);
 			this.saveobj.SetActive (true);
 			string Title = LanguageService.Instance.GetStringByKey ("Data Save", string.Empty);
-			string btnword = ShareClass.languageNow == 0 ? "Sign in" : Title;
+			string btnword = ShareClass.languageNow == LanguageType.English ? "Sign in" : Title;
 			if (type == 0)
 			{
 				this.title.text = Title.ToUpper ();
